@@ -1,0 +1,10 @@
+using Domain.BL.JsApi;
+
+namespace Domain.BL.Cache {
+    public class CacheClearResponce : JsApiResponse
+    {
+        public CacheClearResponce()
+        {
+        }
+    }
+}

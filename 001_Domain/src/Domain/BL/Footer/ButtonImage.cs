@@ -1,0 +1,16 @@
+namespace Domain.BL.Footer
+{
+    using Domain.BL.ConfigRequest;
+    using Newtonsoft.Json;
+
+    public class ButtonImage
+	{
+        [JsonProperty("file_name")]
+		public string ImageFileName {
+			get; 
+			set; 
+		} = string.Empty;
+        [JsonProperty("update_at")]
+        public string LastModify { get; set; } = string.Empty;
+	}
+}

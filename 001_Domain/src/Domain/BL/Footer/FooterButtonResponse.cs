@@ -1,0 +1,9 @@
+using Core.Log;
+using Domain.BL.JsApi;
+
+namespace Domain.BL.Footer
+{
+	public class FooterButtonResponse : JsApiResponse{
+		public FooterButtonSettings FooterInfo { get; set;}
+	}
+}

@@ -1,0 +1,33 @@
+using System.Threading.Tasks;
+using System;
+using Core.Extensions;
+using System.Net.Http;
+using PCLStorage;
+
+namespace Domain.BL.LinkApi.Service
+{
+    class SaveImage : ILinkApiService
+    {
+        public async Task<ILinkApiResponse> ExecuteAsync(string url)
+        {
+            return await Task.Factory.StartNew(()=> {
+
+                DownloadImage(url);
+
+                var response = new LinkApiResponse
+                {
+                    Status = LinkApiStatusCode.Success,
+                };
+                return response;
+            });
+        }
+
+        public void DownloadImage(string url)
+        {
+            HttpClient httpClient = new HttpClient();
+            var task = httpClient.GetStreamAsync(url);
+            var stream = task.Result;
+        }
+
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+
+namespace Domain.BL.Notification.Remote
+{
+	internal class PushNotificationNotInitializedException : Exception
+	{
+		public PushNotificationNotInitializedException()
+		{
+		}
+
+		public PushNotificationNotInitializedException(string message) : base(message)
+		{
+		}
+	}
+}

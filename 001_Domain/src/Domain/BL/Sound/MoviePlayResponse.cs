@@ -1,0 +1,9 @@
+using Domain.BL.JsApi;
+
+namespace Domain.BL.Sound
+{
+	public class MoviePlayResponse : JsApiResponse
+	{
+		public MovieType Type { get; set; }
+	}
+}

@@ -1,0 +1,35 @@
+namespace Domain.Config.Message
+{
+	/// <summary>
+	/// 通信エラーメッセージ
+	/// </summary>
+	public class CommunicationErrorMessage : IAlertMessage
+	{
+		/// <summary>
+		/// タイトル
+		/// </summary>
+		/// <value>The title.</value>
+		public string Title
+		{
+			get { return "通信エラー"; }
+		}
+
+		/// <summary>
+		/// メッセージ
+		/// </summary>
+		/// <value>The message.</value>
+		public string Message
+		{
+			get { return string.Format("通信エラーが発生しました。{0}電波のいいところで再度お試しください。", System.Environment.NewLine); }
+		}
+
+		/// <summary>
+		/// 承諾ボタンのテキスト
+		/// </summary>
+		/// <value>The accept.</value>
+		public string Accept
+		{
+			get { return "リトライ"; }
+		}
+	}
+}

@@ -1,0 +1,17 @@
+using System.Threading.Tasks;
+using Domain.BL.Cache;
+using Resolver;
+
+namespace Domain.BL.JsApi.Service
+{
+    class CacheClearService : IJsApiService
+    {
+        public async Task<IJsApiResponse> ExecuteAsync(string json)
+        {
+            return await Task.Factory.StartNew<IJsApiResponse>(() =>
+            {
+                return new CacheClearResponce() { Status = JsApiStatusCode.Success };
+            });
+        }
+    }
+}

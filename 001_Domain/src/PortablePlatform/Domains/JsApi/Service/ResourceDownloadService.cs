@@ -1,0 +1,34 @@
+using System.Linq;
+using System.Threading.Tasks;
+using Core.Extensions;
+using Domain.BL.ResourceDownload;
+using Newtonsoft.Json.Linq;
+
+namespace Domain.BL.JsApi.Service
+{
+    class ResourceDownloadService : IJsApiService
+    {
+        public async Task<IJsApiResponse> ExecuteAsync(string json)
+        {
+            var fileListJson = JObject.Parse(json).SelectToken("fileList");
+            if (fileListJson.IsNullOrEmpty())
+            {
+                return JsApiResponse.CreateSuccess();
+            }
+
+            var fileListJArray = fileListJson.Value<JArray>();
+            using (await ResourceInfoIO.LockAsync())
+            {
+                foreach (var fileListJObject in fileListJArray.Select(x => x.Value<JObject>()))
+                {
+                    var path = fileListJObject.SelectToken("path").ToString();
+                    var version = fileListJObject.SelectToken("version").Value<long>();
+                    var item = await ResourceDownloadRegistry.Resolve(new DownloadSetting(path, version));
+                    await item.DownloadIfNeededWhenOnlyDownload();
+                }
+            }
+
+            return JsApiResponse.CreateSuccess();
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace Domain.BL.Charge
+{
+    public interface IChargeRepository
+    {
+        Task<ChargeReflection> NotifyChargeResultAsync(IChargeRequestResponse response);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Domain.BL.Error
+{
+    public interface IWebViewException
+    {
+        bool IsRedirectLoop { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Domain.BL.Image
+{
+    public interface IImageSave
+    {
+        void SaveImageToStrage(byte[] image);
+    }
+}

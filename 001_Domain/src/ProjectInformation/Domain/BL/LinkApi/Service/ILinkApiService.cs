@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace Domain.BL.LinkApi.Service
+{
+    public interface ILinkApiService
+    {
+        Task<ILinkApiResponse> ExecuteAsync(string json);
+    }
+}

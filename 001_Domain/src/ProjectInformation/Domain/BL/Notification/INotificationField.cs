@@ -1,0 +1,11 @@
+using System;
+
+namespace Domain.BL.Notification
+{
+    public interface INotificationField
+    {
+        void DeletionPushNotificationField();
+        void DeleteAll();
+        Action<string> AlertNotification { get; set; }
+    }
+}

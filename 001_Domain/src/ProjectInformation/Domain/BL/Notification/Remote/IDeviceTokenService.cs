@@ -1,0 +1,7 @@
+namespace Domain.BL.Notification.Remote
+{
+    public interface IDeviceTokenService
+    {
+        void Register();
+    }
+}

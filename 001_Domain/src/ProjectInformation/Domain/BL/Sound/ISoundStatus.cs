@@ -1,0 +1,9 @@
+using System;
+
+namespace Domain.BL.Sound
+{
+    public interface ISoundStatus
+    {
+        event EventHandler<bool> OnChangeEnabled;
+    }
+}

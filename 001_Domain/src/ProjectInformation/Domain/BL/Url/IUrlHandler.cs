@@ -1,0 +1,9 @@
+using System;
+
+namespace Domain.BL.Url
+{
+    public interface IUrlHandler
+    {
+        bool ShouldHandle(Uri url);
+    }
+}

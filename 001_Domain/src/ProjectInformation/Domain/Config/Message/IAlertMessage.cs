@@ -1,0 +1,11 @@
+namespace Domain.Config.Message
+{
+    public interface IAlertMessage
+    {
+        string Title { get; }
+
+        string Message { get; }
+
+        string Accept { get; }
+    }
+}

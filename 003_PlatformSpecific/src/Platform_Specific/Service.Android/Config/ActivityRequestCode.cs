@@ -1,0 +1,7 @@
+namespace Service.Droid.Config
+{
+    public enum ActivityRequestCode
+    {
+        ChargeRequest = 1001
+    }
+}

@@ -1,0 +1,12 @@
+namespace Xf.Controls
+{
+    public class FillImage : ResourceLoadableImage
+    {
+        public FillImage() { }
+
+        public FillImage(string file) : base(file)
+        {
+
+        }
+    }
+}

@@ -1,0 +1,244 @@
+using System;
+using Android.Media;
+using Android.Views;
+using Xamarin.Forms;
+using Xamarin.Forms.Platform.Android;
+using Xf.Controls.Media;
+using Domain.BL.Error;
+
+namespace Xf.Droid.Controls.Media
+{
+    public class VideoViewRenderer : ViewRenderer<VideoView, Android.Widget.VideoView>, ISurfaceHolderCallback
+    {
+        MediaPlayerProvider player;
+        Android.Widget.MediaController mc;
+        Android.Widget.VideoView videoView;
+
+        public void SurfaceChanged(ISurfaceHolder holder, Android.Graphics.Format format, int width, int height)
+        {
+            isSurfaceDestory = false;
+        }
+
+        bool isSurfaceDestory;
+        bool isPlayFromWebView;
+        public void SurfaceDestroyed(ISurfaceHolder holder)
+        {
+            this.isSurfaceDestory = true;
+            holder.RemoveCallback(this);
+
+            if (this.mc != null)
+            {
+                this.mc.Hide();
+            }
+            if (this.player == null)
+            {
+                return;
+            }
+            if (this.player.IsPlaying)
+            {
+                this.player?.Stop();
+            }
+            this.player?.Release();
+            this.player = null;
+        }
+
+        protected override void OnElementChanged(ElementChangedEventArgs<VideoView> e)
+        {
+            base.OnElementChanged(e);
+            e.NewElement.StartAction = this.Start;
+            e.NewElement.StopAction = () => {
+                if (this.mc != null)
+                {
+                    mc.Visibility = ViewStates.Gone;
+                }
+                this.Control?.StopPlayback();
+                Domain.Resolver.Resume -= MovieResume;
+                Domain.Resolver.Sleep -= MovieSleep;
+                if (isPlayFromWebView)
+                {
+                    Service.Droid.App.Instance.ShowStatusBar?.Invoke();
+                }
+            };
+            this.isPlayFromWebView = e.NewElement.IsPlayFromWebView;
+            this.videoView = new Android.Widget.VideoView(Context);
+            this.SetNativeControl(videoView);
+            Domain.Resolver.Resume += MovieResume;
+            Domain.Resolver.Sleep += MovieSleep;
+        }
+
+        void MovieResume(object s, EventArgs e)
+        {
+            if (this.isSurfaceDestory == false)
+            {
+                this.player?.Start();
+                return;
+            }
+            this.Start();
+        }
+
+        void MovieSleep(object s, EventArgs e)
+        {
+            this.player?.Stop();
+        }
+
+        public void Start()
+        {
+            this.Control?.Holder?.AddCallback(this);
+        }
+
+        void SetPlayer()
+        {
+            if (isPlayFromWebView)
+            {
+                Service.Droid.App.Instance.HideStatusBar?.Invoke();
+            }
+            var provider = new MediaPlayerProvider();
+            using (var asset = Service.Droid.App.Instance.Assets.OpenFd(this.Element.FileSource))
+            {
+                if (asset == null)
+                {
+                    throw new Java.IO.FileNotFoundException(string.Format("file name: {0}", this.Element.FileSource));
+                }
+
+                provider.SetDataSource(asset.FileDescriptor, asset.StartOffset, asset.Length);
+                provider.Prepare();
+                this.player = provider;
+            }
+            if (this.Element.IsContorollerHidden == false)
+            {
+                AttachMediaController(provider);
+            }
+        }
+
+        void AttachMediaController(MediaPlayerProvider p)
+        {
+            if (this.mc != null)
+            {
+                this.mc.SetMediaPlayer(p);
+                this.mc.Show();
+                return;
+            }
+            this.mc = new Android.Widget.MediaController(Context);
+            this.mc.SetMediaPlayer(p);
+            this.mc.SetAnchorView(this);
+            this.mc.Enabled = true;
+            this.mc.Show();
+            this.Touch += (s, e) => {
+                if (this.mc == null)
+                {
+                    return;
+                }
+                if (this.mc.IsShowing)
+                {
+                    this.mc?.Hide();
+                    return;
+                }
+                this.mc?.Show();
+            };
+        }
+
+        private void Switch(object s, EventArgs e)
+        {
+            if (this.mc == null)
+            {
+                return;
+            }
+            if (this.mc.IsShowing)
+            {
+                this.mc?.Hide();
+                return;
+            }
+            this.mc?.Show();
+        }
+
+        public void SurfaceCreated(ISurfaceHolder holder)
+        {
+            isSurfaceDestory = false;
+            SetPlayer();
+            player.Completion += (s, me) =>
+            {
+                if (this.isSurfaceDestory == true)
+                {
+                    return;
+                }
+                this.Element?.FinishedPlay();
+            };
+            this.player.SetDisplay(holder);
+            this.player.Start();
+        }
+
+        public class MediaPlayerProvider : MediaPlayer, Android.Widget.MediaController.IMediaPlayerControl
+        {
+            public bool CanPause()
+            {
+                return true;
+            }
+
+            public bool CanSeekBackward()
+            {
+                return true;
+            }
+
+            public bool CanSeekForward()
+            {
+                return true;
+            }
+ 
+            public override int CurrentPosition
+            {
+                get
+                {
+                    try
+                    {
+                        return base.CurrentPosition;
+                    }
+                    catch (Exception ex)
+                    {
+                        ErrorHandler.Handle(ex);
+                        return 0;
+                    }
+                }
+            }
+            
+            public override int Duration
+            {
+                get
+                {
+                    try
+                    {
+                        return base.Duration;
+                    }
+                    catch (Exception ex)
+                    {
+                        ErrorHandler.Handle(ex);
+                        return 0;
+                    }
+                }
+            }
+
+            public override bool IsPlaying
+            {
+                get
+                {
+                    try
+                    {
+                        return base.IsPlaying;
+                    }
+                    catch (Exception ex)
+                    {
+                        ErrorHandler.Handle(ex);
+                        return false;
+                    }
+                }
+            }
+
+            public int BufferPercentage
+            {
+                get
+                {
+                    return 0;
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Xf.Droid.Controls.Images
+{
+    class ImageConverter
+    {
+        public ImageConverter()
+        {
+        }
+    }
+}
