@@ -1,5 +1,4 @@
 using Domain.Config;
-using GameRegistry = Domain.BL.Game.Registry.GameRegistry;
 
 namespace Domain
 {

@@ -2,7 +2,6 @@
 
 using System;
 using Core.Net;
-using GameRegistry = Domain.BL.Game.Registry.GameRegistry;
 
 #endregion
 

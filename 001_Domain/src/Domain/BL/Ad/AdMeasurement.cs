@@ -52,9 +52,9 @@ namespace Domain.BL.Ad
             }
 
             var uri = Resolver.AdIdGetService.GetBrowserLaunchUri();
-            Device.BeginInvokeOnMainThread(() =>
+            Xamarin.Forms.Device.BeginInvokeOnMainThread(() =>
                                            {
-                                               Device.OpenUri(uri);
+                                               Xamarin.Forms.Device.OpenUri(uri);
 
                                                OnLaunchBrowser?.Invoke(new object(), EventArgs.Empty);
                                            });

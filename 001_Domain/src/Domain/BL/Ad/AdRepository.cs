@@ -7,7 +7,6 @@ using Domain.BL.Api;
 using Domain.BL.Api.Contents;
 using Domain.BL.Preference;
 using Newtonsoft.Json.Linq;
-using GameRegistry = Domain.BL.Game.Registry.GameRegistry;
 
 #endregion
 

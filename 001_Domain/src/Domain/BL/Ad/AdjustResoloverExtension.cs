@@ -1,4 +1,3 @@
-using GameRegistry = Domain.BL.Game.Registry.GameRegistry;
 
 namespace Domain.BL.Ad
 {

@@ -16,7 +16,7 @@ namespace Domain.BL.Charge
 
 			return Enum.IsDefined(typeof (ChargeReflectionStatus), value) 
 				? (ChargeReflectionStatus)value
-				: ChargeReflectionStatus.UnExpectError;
+				: ChargeReflectionStatus.UnknownError;
 		}
 
 		public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)

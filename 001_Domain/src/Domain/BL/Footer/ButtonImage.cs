@@ -1,6 +1,5 @@
 namespace Domain.BL.Footer
 {
-    using Domain.BL.ConfigRequest;
     using Newtonsoft.Json;
 
     public class ButtonImage

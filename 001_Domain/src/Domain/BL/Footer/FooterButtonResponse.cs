@@ -1,4 +1,3 @@
-using Core.Log;
 using Domain.BL.JsApi;
 
 namespace Domain.BL.Footer

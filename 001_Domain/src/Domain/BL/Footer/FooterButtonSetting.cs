@@ -2,7 +2,6 @@ using Newtonsoft.Json;
 using Core.Json;
 using System;
 using Core.Extensions;
-using Core.Error;
 
 
 namespace Domain.BL.Footer

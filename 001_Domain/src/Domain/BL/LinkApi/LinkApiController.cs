@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using Core.Error;
 using Core.Extensions;
 using Domain.BL.LinkApi.Service;
 using Xamarin.Forms;
@@ -13,10 +12,9 @@ namespace Domain.BL.LinkApi
 	public class LinkApiController
 	{
 		private static readonly Dictionary<string, Type> serviceMap = new Dictionary<string, Type>(StringComparer.CurrentCultureIgnoreCase) {
-			{LinkApiType.LaunchBrowser.GetName(), typeof (LinkBrowserLaunchService)},
-			{LinkApiType.LaunchApplication.GetName(), typeof (LinkUrlSchemeLaunchService)},
-			{LinkApiType.SaveImage.GetName(), typeof (Service.SaveImage)},
-			{LinkApiType.WebView.GetName(), typeof (LinkBrowserLaunchService)}
+			{LinkApiType.BrowserStart.GetName(), typeof (LinkBrowserLaunchService)},
+			{LinkApiType.AppliStart.GetName(), typeof (LinkUrlSchemeLaunchService)},
+			{LinkApiType.SavaImage.GetName(), typeof (Service.SaveImage)}
 		};
 
 		private readonly string serviceKey;

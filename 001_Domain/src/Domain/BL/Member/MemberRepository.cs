@@ -5,7 +5,6 @@ namespace Domain.BL.Member
     using Core.Extensions;
     using Domain.BL.Ad;
     using Domain.BL.Api;
-    using Domain.BL.Api.Exceptions;
     using Domain.BL.Api.Torritia;
     using Domain.BL.Preference;
     using System.Linq;

@@ -1,7 +1,6 @@
 namespace Domain.BL.Notice
 {
     using Domain.BL.Api.Torritia;
-    using Domain.BL.ConfigRequest;
     using Newtonsoft.Json;
     using Domain.BL.Preference;
     using System.Threading;

@@ -2,7 +2,6 @@ namespace Domain.BL.Notice
 {
     using System.Collections.Generic;
     using Newtonsoft.Json;
-    using Domain.BL.ConfigRequest;
 
     public class PopupList
     {

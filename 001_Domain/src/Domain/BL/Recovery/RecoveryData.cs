@@ -1,7 +1,6 @@
 namespace Domain.BL.Recovery
 {
     using Domain.BL.Api.Torritia;
-    using Domain.BL.ConfigRequest;
     using Newtonsoft.Json;
     using System;
 

@@ -4,7 +4,6 @@ namespace Domain.BL.Recovery
     using Domain.BL.Api;
     using Domain.BL.Api.Torritia;
     using Core.Extensions;
-	using Domain.BL.NetWork;
     using System.Threading;
     using System.Threading.Tasks;
     using Core.Net;

@@ -15,7 +15,7 @@ namespace Domain.BL.ResourceDownload
 		public ResourceLoader(string fileName, string resourceType, string AppFileNameExtension)
 		{
 			FileName = fileName;
-			Setting = new DownloadSetting(Resolver.AppConfig.ResourceDownloadUrl + resourceType + "/" + fileName + "." + AppFileNameExtension);
+			Setting = new DownloadSetting(Resolver.AppConfig.ResourceDownloadUrl + resourceType + "/" + fileName + "." + AppFileNameExtension, 0);
 		}
 
 		/// <summary>

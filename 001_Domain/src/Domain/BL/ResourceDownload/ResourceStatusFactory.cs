@@ -10,7 +10,7 @@ namespace Domain.BL.ResourceDownload
 			{
 				return ResourceStatus.Download;
 			}
-			if (status.Equals(DownloadResultStatus.InvalidResponse))
+			if (status.Equals(DownloadResultStatus.FileNotFound))
 			{
 				return ResourceStatus.FileNotFound;
 			}

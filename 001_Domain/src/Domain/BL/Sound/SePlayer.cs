@@ -1,5 +1,4 @@
 using System.Threading.Tasks;
-using Core.Error;
 using Core.Extensions;
 using Domain.BL.ResourceDownload;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using Core.Error;
 using Core.Extensions;
 using Domain.BL.Error;
 using Domain.BL.ResourceDownload;

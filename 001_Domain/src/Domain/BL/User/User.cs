@@ -1,7 +1,6 @@
 namespace Domain.BL.Game
 {
     using Core.Extensions;
-    using Domain.BL.Main;
     using Domain.BL.Preference;
     using Domain.Config;
     using System;

@@ -25,8 +25,8 @@ namespace Domain.BL.LinkApi.Service
         public void DownloadImage(string url)
         {
             HttpClient httpClient = new HttpClient();
-            var task = httpClient.GetStreamAsync(url);
-            var stream = task.Result;
+            var task = httpClient.GetByteArrayAsync(url);
+            Resolver.ImageSave.SaveImageToStrage(task.Result);
         }
 
     }

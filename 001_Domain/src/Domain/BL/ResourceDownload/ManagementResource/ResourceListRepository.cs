@@ -9,8 +9,12 @@ namespace Domain.BL.ResourceDownload
 {
     static class ResourceListRepository
     {
-        static List<ResourceListSetting> resourceSettingList;
-        static Dictionary<string, ResourceList> ResourcePreferences { get; set; }
+        static List<ResourceListSetting> resourceSettingList = new List<ResourceListSetting>
+        {
+            new ResourceListSetting("BgmResourceList", "bgm"),
+            new ResourceListSetting("SeResourceList", "se"),
+        };
+        static Dictionary<string, ResourceList> ResourcePreferences { get; set; } = new Dictionary<string, ResourceList>();
 
         public static async Task Add(ResourceKey key, ResourceInfo value)
         {

@@ -18,9 +18,9 @@ namespace Domain.BL.JsApi.Service
                     return JsApiResponse.CreateWithStatus(JsApiStatusCode.ParamError);
                 }
 
-                Device.BeginInvokeOnMainThread(() =>
+                Xamarin.Forms.Device.BeginInvokeOnMainThread(() =>
                 {
-                    Device.OpenUri(new System.Uri($"{urlJson}"));
+                    Xamarin.Forms.Device.OpenUri(new System.Uri($"{urlJson}"));
                 });
 
                 return JsApiResponse.CreateSuccess();

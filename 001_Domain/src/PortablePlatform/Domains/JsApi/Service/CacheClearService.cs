@@ -1,6 +1,5 @@
 using System.Threading.Tasks;
 using Domain.BL.Cache;
-using Resolver;
 
 namespace Domain.BL.JsApi.Service
 {

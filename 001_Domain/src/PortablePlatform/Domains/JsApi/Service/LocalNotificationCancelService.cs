@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 using Core.Extensions;
 using Newtonsoft.Json.Linq;
-using Resolver;
+using static Domain.Resolver;
 
 namespace Domain.BL.JsApi.Service
 {

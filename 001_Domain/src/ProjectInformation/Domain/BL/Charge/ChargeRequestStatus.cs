@@ -2,6 +2,7 @@ namespace Domain.BL.Charge
 {
     public enum ChargeRequestStatus
     {
+        Init=-1,
         OK=0,
         Canceled=1,
         ItemAlreadyOwned=2,
