@@ -1,0 +1,230 @@
+// Stand-in for Mono.Android: contexts, intents, the package (from AndroidManifest.xml) and the assets.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Xml.Linq;
+using Android.Content.PM;
+using Android.Content.Res;
+using Android.OS;
+
+namespace Android.Content
+{
+    public class Context : Java.Lang.Object
+    {
+        public const string AudioService = "audio";
+        public const string TelephonyService = "phone";
+        public const string NotificationService = "notification";
+        public const string AlarmService = "alarm";
+
+        /// <summary>The application, which the system created first.</summary>
+        internal static Context CurrentApplication;
+
+        public Context()
+        {
+        }
+
+        public Context(IntPtr handle, Runtime.JniHandleOwnership transfer) : base(handle, transfer)
+        {
+        }
+
+        public virtual Context ApplicationContext => CurrentApplication ?? this;
+
+        public virtual string PackageName => Manifest.Package;
+
+        public virtual PackageManager PackageManager { get; } = new PackageManager();
+
+        public virtual Resources Resources { get; } = new Resources();
+
+        public virtual AssetManager Assets { get; } = new AssetManager();
+
+        /// <summary>The app's private files folder on the device.</summary>
+        public virtual Java.IO.File FilesDir => new Java.IO.File(Android.Device.Folder("files"));
+
+        public virtual object GetSystemService(string name) => SystemServices.Get(name);
+
+        /// <summary>A VIEW intent opens the browser (http), the store (market) or the app that takes the scheme.</summary>
+        public virtual void StartActivity(Intent intent)
+        {
+            var uri = intent.Data?.ToString() ?? string.Empty;
+            var what = uri.StartsWith("market:") ? "store" : uri.StartsWith("http") ? "browser" : "activity";
+            Android.Device.Print(what, $"open {uri}");
+        }
+    }
+
+    public class ContextWrapper : Context
+    {
+        public ContextWrapper()
+        {
+        }
+
+        public ContextWrapper(IntPtr handle, Runtime.JniHandleOwnership transfer) : base(handle, transfer)
+        {
+        }
+    }
+
+    /// <summary>The system services a context hands out, one of each per device.</summary>
+    internal static class SystemServices
+    {
+        static readonly Dictionary<string, Func<object>> factories = new Dictionary<string, Func<object>>();
+        static readonly Dictionary<string, object> services = new Dictionary<string, object>();
+
+        public static void Register(string name, Func<object> factory)
+        {
+            lock (services) factories[name] = factory;
+        }
+
+        public static object Get(string name)
+        {
+            lock (services)
+            {
+                if (!services.TryGetValue(name, out var service) && factories.TryGetValue(name, out var factory))
+                    services[name] = service = factory();
+                return service;
+            }
+        }
+    }
+
+    public class Intent : Java.Lang.Object
+    {
+        public const string ActionView = "android.intent.action.VIEW";
+        public const string ActionMediaScannerScanFile = "android.intent.action.MEDIA_SCANNER_SCAN_FILE";
+
+        public Intent()
+        {
+        }
+
+        public Intent(string action)
+        {
+            Action = action;
+        }
+
+        public Intent(string action, Android.Net.Uri uri) : this(action)
+        {
+            Data = uri;
+        }
+
+        public string Action { get; set; }
+
+        public Android.Net.Uri Data { get; set; }
+
+        public Bundle Extras { get; } = new Bundle();
+
+        public Intent SetData(Android.Net.Uri data)
+        {
+            Data = data;
+            return this;
+        }
+
+        public Intent SetAction(string action)
+        {
+            Action = action;
+            return this;
+        }
+
+        public Intent PutExtra(string name, string value)
+        {
+            Extras.PutString(name, value);
+            return this;
+        }
+
+        public Intent PutExtra(string name, int value)
+        {
+            Extras.PutInt(name, value);
+            return this;
+        }
+
+        public string GetStringExtra(string name) => Extras.GetString(name);
+
+        public int GetIntExtra(string name, int defaultValue) => Extras.ContainsKey(name) ? Extras.GetInt(name) : defaultValue;
+    }
+
+    /// <summary>005_Xf's Properties/AndroidManifest.xml, copied beside the program.</summary>
+    internal static class Manifest
+    {
+        static readonly XNamespace android = "http://schemas.android.com/apk/res/android";
+        static readonly Lazy<XElement> root = new Lazy<XElement>(() => XElement.Load(Path.Combine(AppContext.BaseDirectory, "AndroidManifest.xml")));
+
+        public static string Package => (string)root.Value.Attribute("package");
+        public static string VersionName => (string)root.Value.Attribute(android + "versionName");
+        public static int VersionCode => (int)root.Value.Attribute(android + "versionCode");
+    }
+}
+
+namespace Android.Content.PM
+{
+    [Flags]
+    public enum PackageInfoFlags { Activities = 1, MetaData = 128 }
+
+    public enum LaunchMode { Multiple = 0, SingleTop = 1, SingleTask = 2, SingleInstance = 3 }
+
+    public enum ScreenOrientation { Unspecified = -1, Landscape = 0, Portrait = 1 }
+
+    [Flags]
+    public enum ConfigChanges { Orientation = 128, ScreenSize = 1024 }
+
+    public class PackageInfo : Java.Lang.Object
+    {
+        public string PackageName { get; internal set; }
+        public string VersionName { get; internal set; }
+        public int VersionCode { get; internal set; }
+    }
+
+    public class PackageManager : Java.Lang.Object
+    {
+        public class NameNotFoundException : Exception
+        {
+            public NameNotFoundException(string name) : base(name)
+            {
+            }
+        }
+
+        public virtual PackageInfo GetPackageInfo(string packageName, PackageInfoFlags flags)
+        {
+            if (packageName != Manifest.Package) throw new NameNotFoundException(packageName);
+            return new PackageInfo { PackageName = Manifest.Package, VersionName = Manifest.VersionName, VersionCode = Manifest.VersionCode };
+        }
+    }
+}
+
+namespace Android.Content.Res
+{
+    /// <summary>The stand-in device's screen: a phone of 360 x 640 dp.</summary>
+    public class Configuration : Java.Lang.Object
+    {
+        public int ScreenWidthDp { get; set; } = 360;
+        public int ScreenHeightDp { get; set; } = 640;
+        public int SmallestScreenWidthDp { get; set; } = 360;
+        public Java.Util.Locale Locale { get; set; } = Java.Util.Locale.Default;
+    }
+
+    public class Resources : Java.Lang.Object
+    {
+        public Configuration Configuration { get; } = new Configuration();
+    }
+
+    public class AssetFileDescriptor : Java.Lang.Object
+    {
+        public Java.IO.FileDescriptor FileDescriptor { get; internal set; }
+        public long StartOffset { get; internal set; }
+        public long Length { get; internal set; }
+    }
+
+    /// <summary>005_Xf's Assets folder, copied beside the program.</summary>
+    public class AssetManager : Java.Lang.Object
+    {
+        static string PathOf(string fileName)
+        {
+            var path = System.IO.Path.Combine(AppContext.BaseDirectory, "Assets", fileName);
+            if (!File.Exists(path)) throw new Java.IO.FileNotFoundException(fileName);
+            return path;
+        }
+
+        public Stream Open(string fileName) => File.OpenRead(PathOf(fileName));
+
+        public AssetFileDescriptor OpenFd(string fileName)
+        {
+            var path = PathOf(fileName);
+            return new AssetFileDescriptor { FileDescriptor = new Java.IO.FileDescriptor(path), StartOffset = 0, Length = new FileInfo(path).Length };
+        }
+    }
+}
