@@ -1,13 +1,9 @@
 using Xamarin.Forms;
 using Xf.Controls;
 
-using Xf.Controls.Print;
 using Xf.Controls.Web;
-using Xf.Page.Support;
-using Xf.Controls.Share;
 using Xf.Controls.Popup;
 using Xf.Controls.UserDialogs;
-using Xf.Controls.AlertMessage;
 
 using Domain;
 using Domain.Config;
@@ -85,6 +81,15 @@ namespace Xf.Page.Contents
             base.OnAppearing();
             loadingView.StartLoading();
         } //OnAppearing
+
+        /// <summary>
+        /// 再開時の処理 (ポップアップ表示、その後トップページの読み込み)
+        /// </summary>
+        public override void OnResume()
+        {
+            base.OnResume();
+            ActionExecutor.ExecuteTask(PopupRemainingConfirmation);
+        } //OnResume
         #region WebViewSetting
         #region Initialize
         protected override XWebView BuildWebView()

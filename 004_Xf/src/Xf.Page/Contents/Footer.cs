@@ -272,7 +272,7 @@ namespace Xf.Page.Contents
                     switch (x.ButtonInfomation.FooterButtonAction.ActionType)
                     {
                         //戻る
-                        case FooterButtonActionType.GoBack:
+                        case FooterButtonActionType.Back:
                             TapBack?.Invoke();
                             break;
                         
@@ -282,12 +282,12 @@ namespace Xf.Page.Contents
                             break;
                         
                         //URLリンク
-                        case FooterButtonActionType.LoadUrl:
+                        case FooterButtonActionType.UrlLink:
                             TapUrlLink?.Invoke(sender);
                             break;
                         
                         //サポート
-                        case FooterButtonActionType.Support:
+                        case FooterButtonActionType.NavigateSupport:
                             TapSupport?.Invoke();
                             break;
 

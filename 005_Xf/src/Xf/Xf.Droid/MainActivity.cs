@@ -53,6 +53,7 @@ namespace Xf.Droid
                 try
                 {
                     Domain.BL.Ad.AdMeasurement.OnAppWillOpenUrl(new System.Uri(uri.ToString()));
+                    Domain.ActionExecutor.ExecuteTask(() => Domain.BL.Ad.AdIdGetServiceException.SaveAdIdIfNeeded(Domain.Resolver.AdIdGetService, new System.Uri(uri.ToString())));
                 }
                 catch (System.Exception ex)
                 {

@@ -5,6 +5,8 @@ namespace Domain.BL.Sound
     public enum MovieType
     {
         [FieldName("Movie/opmv.mp4")]
-        Opening = 0
+        Opening = 0,
+        [FieldName("Movie/aloneinapp.mp4")]
+        AloneInApp = 1
     }
 }

@@ -32,7 +32,7 @@ namespace Xf.Resources
 
         public static ImageSource Image(string fileName)
         {
-            return ImageSource.FromResource(ImagePath(fileName), null);
+            return ImageSource.FromResource(ImagePath(fileName), typeof(ResourceLoader));
         }
 
         public static string ImagePath(string fileName)

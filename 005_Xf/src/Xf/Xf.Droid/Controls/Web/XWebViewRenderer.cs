@@ -10,6 +10,8 @@ using Android.Views;
 using Domain.BL.Error;
 using Service.Droid.Error;
 
+[assembly: ExportRenderer(typeof(XWebView), typeof(Xf.Droid.Controls.Web.XWebViewRenderer))]
+
 namespace Xf.Droid.Controls.Web
 {
     public class XWebViewRenderer : ViewRenderer<Xf.Controls.Web.XWebView, Android.Webkit.WebView>
@@ -159,7 +161,7 @@ namespace Xf.Droid.Controls.Web
             {
                 Exception ex = webViewExceptionFactory.CreateForClientError(errorCode);
                 var loadtype = xWebView.ShowErrorAlertIfNeeded<WebViewException>(ex);
-                if (loadtype == LoadType.Error)
+                if (loadtype == LoadType.LoadErrorPage)
                 {
                     xWebView.LoadErrorPage();
                 }

@@ -24,7 +24,7 @@ namespace Xf.Page.StartUp
         {
             if (hasDissapeared)
                 return;
-            await this.FadeIn(time: 500);
+            await this.FadeIn(length: 500);
             hasShown = true;
             if (hasDissapeared)
                 return;
@@ -39,7 +39,7 @@ namespace Xf.Page.StartUp
             if (hasDissapeared)
                 return;
             await Task.Delay(4000);
-            await this.FadeOut(time: 1000);
+            await this.FadeOut(length: 1000);
             await Dissapear();
         }
 

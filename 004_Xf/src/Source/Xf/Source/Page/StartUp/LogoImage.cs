@@ -30,7 +30,7 @@ namespace Xf.Page.StartUp
             await Task.Delay(1000);
             if (hasDissapeared)
                 return;
-            await this.FadeOut(time: 2000);
+            await this.FadeOut(length: 2000);
             await Dissapear();
         }
 

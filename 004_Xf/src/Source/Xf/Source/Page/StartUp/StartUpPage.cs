@@ -1,10 +1,11 @@
 using System.Threading.Tasks;
 using Core.Extensions;
+using Domain;
 using Domain.BL.AppliVersion;
 using Domain.BL.Error;
 using Domain.BL.Store;
 using Domain.Config.Message;
-using Domain.GameRegistry;
+using static Domain.GameRegistry;
 using Xamarin.Forms;
 using Xf.Controls.UserDialogs;
 using Xf.Page.Contents;
@@ -69,15 +70,15 @@ namespace Xf.Page.StartUp
         /// <returns></returns>
         private async Task ExecuteUpdateTask()
         {
-            if (!VersionUpdater.IsUpdateTarget)
+            if (!GameRegistry.VersionUpdater.IsUpdateTarget)
                return;
 
             while(true)
             {
                 var result = true;
-                switch (VersionUpdater.mode)
+                switch (GameRegistry.VersionUpdater.mode)
                 {
-                    case VersionUpdateMode.Forced:
+                    case VersionUpdateMode.Force:
                         await UserDialog.AlertAsync<AppForceUpdateMessage>();
                         break;
                     case VersionUpdateMode.Optional:

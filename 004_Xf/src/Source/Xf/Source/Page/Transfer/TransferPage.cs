@@ -6,7 +6,7 @@ using Domain.BL.Error;
 using Domain.BL.Transfer;
 using Domain.BL.Url;
 using Domain.Config.Message;
-using Domain.GameRegistry;
+using static Domain.GameRegistry;
 using Xf.Controls.UserDialogs;
 using Xf.Controls.Web;
 using Xf.Page.Contents;

@@ -173,7 +173,7 @@ namespace Xf.Controls.Popup
 
             this.webView.PostUrl( $"{Resolver.AppConfig.TorritiaUrl}{Resolver.AppConfig.TorritiaWebRequestPath}/pop_up_display", $"pop_up_id={this.PopupId}" );
 
-            await this.ScaleIn();
+            await this.ScaleIn( 250 );
         }
 
         /// <summary>
@@ -181,7 +181,7 @@ namespace Xf.Controls.Popup
         /// </summary>
         private async void CloseProsess()
         {
-            await this.ScaleOut();
+            await this.ScaleOut( 250 );
 
             await new PopupShow {
                 LastShowTime = DateTime.Now,

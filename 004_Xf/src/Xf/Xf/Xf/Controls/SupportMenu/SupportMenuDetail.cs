@@ -66,6 +66,7 @@ namespace Xf.Controls.SupportMenu
             var history = this.BuildButtonLoadUrl( "btn_purchase_history.png", SupportConfig.HistoryUrl );
             history.Enabled = GameRegistry.Player.IsMember;
             this.Children.Add( history );
+            this.Children.Add( this.BuildButtonPlayMovie( "btn_movie.png" ) );
             // 縦間隔 = (レイアウトの高さ - (ボタンの個数 * ボタンの高さ)) / (ボタンの個数 + 1)
             var spacing = ( this.LayoutHeight - ( this.Children.Count * this.ResolveButtonHeight ) ) / ( this.Children.Count + 1 );
             // オーバーフローした時の救済処置。（ボタンの個数が多く、隙間を作れない * デバイスサイズが小さすぎる場合）

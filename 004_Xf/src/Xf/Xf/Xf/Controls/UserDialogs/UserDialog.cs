@@ -22,7 +22,7 @@ namespace Xf.Controls.UserDialogs
         {
             var tcs = new TaskCompletionSource<Environment>();
 
-            var map = new Dictionary<string, Environment>() { { "テスト", Environment.Release },  { "ローカル", Environment.Local }, { "本番", Environment.Production } };
+            var map = new Dictionary<string, Environment>() { { "テスト", Environment.Test },  { "ローカル", Environment.Local }, { "本番", Environment.Production } };
             Device.BeginInvokeOnMainThread( async () =>
             {
                 var result = await UserDialogs.Instance.ActionSheetAsync("接続する環境を選択してください。", null, null, map.Keys.ToArray());
@@ -35,7 +35,7 @@ namespace Xf.Controls.UserDialogs
                 else
                 {
                     // 未選択の場合はリリース固定とする。
-                    tcs.SetResult(Environment.Release);
+                    tcs.SetResult(Environment.Test);
                 }
             });
             return tcs.Task;

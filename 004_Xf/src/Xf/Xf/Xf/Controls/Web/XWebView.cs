@@ -6,6 +6,7 @@ namespace Xf.Controls.Web
     using Core.Extensions;
     using Core.Net;
     using Domain;
+    using Domain.BL.Error;
     using Domain.Config.Message;
     using Xamarin.Forms;
     using Xf.Controls.UserDialogs;
@@ -209,6 +210,30 @@ namespace Xf.Controls.Web
                 GameRegistry.UserOption.DeleteCacheDateTime = DateTime.Now;
                 Resolver.Logging.Debug( "Cache", "RemoveCache " + GameRegistry.UserOption.DeleteCacheDateTime.ToString( "yyyyMMdd-HH:mm:ss", new CultureInfo( "en-US" ) ) );
             }
+        }
+
+        /// <summary>
+        /// WebViewのエラーに応じてリロードのアラートを表示する
+        /// </summary>
+        /// <typeparam name="T">WebViewのエラーとして扱う例外の型</typeparam>
+        /// <param name="e">発生した例外</param>
+        /// <returns>エラー後の読み込み方法</returns>
+        public LoadType ShowErrorAlertIfNeeded<T>( Exception e ) where T : Exception, IWebViewException
+        {
+            var webViewException = e as T;
+            if( webViewException == null )
+            {
+                return LoadType.Ignore;
+            }
+
+            // リダイレクトループはローカルのエラーページを表示する
+            if( webViewException.IsRedirectLoop )
+            {
+                return LoadType.LoadErrorPage;
+            }
+
+            this.OnErrorAction.Invoke();
+            return LoadType.ShowReloadAlert;
         }
 
         /// <summary>

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Core.Common;
 using Domain.BL.Footer;
 using Core.EnumClass;
 namespace Xf.Controls.Footer
@@ -79,7 +78,7 @@ namespace Xf.Controls.Footer
                 },
                 FooterButtonAction = new ButtonAction()
                 {
-                    ActionType = FooterButtonActionType.OpenWebViewWeb,
+                    ActionType = FooterButtonActionType.UrlLink,
                     Url = "mypage/top",
                     CallbackScript = ""
                 }
@@ -110,7 +109,7 @@ namespace Xf.Controls.Footer
                 },
                 FooterButtonAction = new ButtonAction()
                 {
-                    ActionType = FooterButtonActionType.OpenWebViewWeb,
+                    ActionType = FooterButtonActionType.UrlLink,
                     Url = "mypage/top",
                     CallbackScript = ""
                 }
@@ -141,7 +140,7 @@ namespace Xf.Controls.Footer
                 },
                 FooterButtonAction = new ButtonAction()
                 {
-                    ActionType = FooterButtonActionType.OpenWebViewWeb,
+                    ActionType = FooterButtonActionType.UrlLink,
                     Url = "mypage/top",
                     CallbackScript = ""
                 }
@@ -172,7 +171,7 @@ namespace Xf.Controls.Footer
                 },
                 FooterButtonAction = new ButtonAction()
                 {
-                    ActionType = FooterButtonActionType.OpenWebViewWeb,
+                    ActionType = FooterButtonActionType.UrlLink,
                     Url = "mypage/top",
                     CallbackScript = ""
                 }
@@ -203,7 +202,7 @@ namespace Xf.Controls.Footer
                 },
                 FooterButtonAction = new ButtonAction()
                 {
-                    ActionType = FooterButtonActionType.ShowMenu,
+                    ActionType = FooterButtonActionType.NavigateSupport,
                     Url = "",
                     CallbackScript = ""
                 }

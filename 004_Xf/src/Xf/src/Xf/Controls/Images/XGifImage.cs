@@ -21,7 +21,7 @@ namespace Xf.Controls.Images
 		public XGifImage(string imageName)
 		{
 			//set image source
-			image = Resources.ResourceLoader.Image(imageName);
+			image = Xf.Resources.ResourceLoader.Image(imageName);
 		}
 
 		/// <summary>

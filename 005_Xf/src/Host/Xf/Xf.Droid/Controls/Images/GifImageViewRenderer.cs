@@ -3,6 +3,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Xf.Controls.Images;
 
+[assembly: ExportRenderer(typeof(XGifImage), typeof(Xf.Droid.Controls.Images.GifImageViewRenderer))]
+
 namespace Xf.Droid.Controls.Images
 {
     class GifImageViewRenderer : ViewRenderer<XGifImage, GifImageView>

@@ -6,6 +6,8 @@ using Xamarin.Forms.Platform.Android;
 using Xf.Controls.Media;
 using Domain.BL.Error;
 
+[assembly: ExportRenderer(typeof(VideoView), typeof(Xf.Droid.Controls.Media.VideoViewRenderer))]
+
 namespace Xf.Droid.Controls.Media
 {
     public class VideoViewRenderer : ViewRenderer<VideoView, Android.Widget.VideoView>, ISurfaceHolderCallback
