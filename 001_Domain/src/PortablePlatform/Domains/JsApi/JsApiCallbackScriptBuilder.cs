@@ -82,7 +82,7 @@ namespace Domain.BL.JsApi
             }
 
             var argumentStr = argument.JoinString(", ");
-            return $"if (typeof NativeApi.call == 'function' && NativeApi.success != 'function') {{ NativeApi.call({argumentStr}); }}";
+            return $"if (typeof NativeApi.call == 'function' && typeof NativeApi.success != 'function') {{ NativeApi.call({argumentStr}); }}";
         }
 
         string BuildFinallyScript()
