@@ -52,7 +52,7 @@ namespace Launcher
             {
                 while (!activity.IsFinishing) Thread.Sleep(100);
                 Run(Stop);
-                Environment.Exit(0);
+                System.Environment.Exit(0);
             }) { IsBackground = true }.Start();
 
             string line;

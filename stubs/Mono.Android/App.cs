@@ -85,6 +85,10 @@ namespace Android.App
 
         public void RunOnUiThread(Action action) => new Handler(Looper.MainLooper).Post(action);
 
+        /// <summary>Starts what the sender holds (e.g. the store's buy screen); its answer comes to OnActivityResult.</summary>
+        public void StartIntentSenderForResult(IntentSender intent, int requestCode, Intent fillInIntent, ActivityFlags flagsMask, ActivityFlags flagsValues, int extraFlags)
+            => intent.Start(this, requestCode);
+
         /// <summary>The system answers a request of this activity.</summary>
         internal void DeliverResult(int requestCode, Result resultCode, Intent data)
             => new Handler(Looper.MainLooper).Post(() => OnActivityResult(requestCode, resultCode, data));
@@ -100,6 +104,10 @@ namespace Android.App
         internal void PerformResume() => OnResume();
         internal void PerformPause() => OnPause();
         internal void PerformStop() => OnStop();
+    }
+
+    public class Service : ContextWrapper
+    {
     }
 
     /// <summary>How the host (the launcher, or a test) drives the app's lifecycle.</summary>

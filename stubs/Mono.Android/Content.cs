@@ -1,8 +1,11 @@
-// Stand-in for Mono.Android: contexts, intents, the package (from AndroidManifest.xml) and the assets.
+// Stand-in for Mono.Android: contexts, intents, broadcasts, bound services, the package (from AndroidManifest.xml) and the assets.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Xml.Linq;
+using Android.App;
 using Android.Content.PM;
 using Android.Content.Res;
 using Android.OS;
@@ -49,6 +52,19 @@ namespace Android.Content
             var what = uri.StartsWith("market:") ? "store" : uri.StartsWith("http") ? "browser" : "activity";
             Android.Device.Print(what, $"open {uri}");
         }
+
+        public virtual void SendBroadcast(Intent intent) => Broadcasts.Send(this, intent);
+
+        public virtual void RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter) => Broadcasts.Register(receiver, filter);
+
+        /// <summary>Binds the service the intent names; the device has Google Play's billing service.</summary>
+        public virtual bool BindService(Intent service, IServiceConnection conn, Bind flags)
+        {
+            var binder = Com.Android.Vending.Billing.PlayStore.Bind(service);
+            if (binder == null) return false;
+            new Handler(Looper.MainLooper).Post(() => conn.OnServiceConnected(new ComponentName(service.Package, binder.GetType().Name), binder));
+            return true;
+        }
     }
 
     public class ContextWrapper : Context
@@ -67,6 +83,14 @@ namespace Android.Content
     {
         static readonly Dictionary<string, Func<object>> factories = new Dictionary<string, Func<object>>();
         static readonly Dictionary<string, object> services = new Dictionary<string, object>();
+
+        static SystemServices()
+        {
+            Register(Context.AudioService, () => new Android.Media.AudioManager());
+            Register(Context.TelephonyService, () => new Android.Telephony.TelephonyManager());
+            Register(Context.NotificationService, () => new NotificationManager());
+            Register(Context.AlarmService, () => new AlarmManager());
+        }
 
         public static void Register(string name, Func<object> factory)
         {
@@ -88,6 +112,7 @@ namespace Android.Content
     {
         public const string ActionView = "android.intent.action.VIEW";
         public const string ActionMediaScannerScanFile = "android.intent.action.MEDIA_SCANNER_SCAN_FILE";
+        public const string ActionHeadsetPlug = "android.intent.action.HEADSET_PLUG";
 
         public Intent()
         {
@@ -101,6 +126,22 @@ namespace Android.Content
         public Intent(string action, Android.Net.Uri uri) : this(action)
         {
             Data = uri;
+        }
+
+        /// <summary>An explicit intent for a class of the app.</summary>
+        public Intent(Context packageContext, Type type)
+        {
+            Component = type;
+        }
+
+        internal Type Component { get; }
+
+        public string Package { get; private set; }
+
+        public Intent SetPackage(string packageName)
+        {
+            Package = packageName;
+            return this;
         }
 
         public string Action { get; set; }
@@ -136,6 +177,87 @@ namespace Android.Content
         public string GetStringExtra(string name) => Extras.GetString(name);
 
         public int GetIntExtra(string name, int defaultValue) => Extras.ContainsKey(name) ? Extras.GetInt(name) : defaultValue;
+    }
+
+    public abstract class BroadcastReceiver : Java.Lang.Object
+    {
+        public abstract void OnReceive(Context context, Intent intent);
+    }
+
+    public class IntentFilter : Java.Lang.Object
+    {
+        readonly List<string> actions = new List<string>();
+
+        public IntentFilter(string action)
+        {
+            AddAction(action);
+        }
+
+        public void AddAction(string action) => actions.Add(action);
+
+        internal bool HasAction(string action) => actions.Contains(action);
+    }
+
+    /// <summary>Delivers broadcasts on the main looper: to receivers registered at run time, to [BroadcastReceiver]
+    /// classes whose [IntentFilter] has the action, to the class an explicit intent names, and to the system's media scanner.</summary>
+    internal static class Broadcasts
+    {
+        static readonly List<(BroadcastReceiver Receiver, IntentFilter Filter)> registered = new List<(BroadcastReceiver, IntentFilter)>();
+
+        public static void Register(BroadcastReceiver receiver, IntentFilter filter)
+        {
+            lock (registered) registered.Add((receiver, filter));
+        }
+
+        public static void Send(Context context, Intent intent)
+        {
+            var main = new Handler(Looper.MainLooper);
+            if (intent.Action == Intent.ActionMediaScannerScanFile) main.Post(() => Android.Device.Print("gallery", $"added {intent.Data.Path}"));
+            List<BroadcastReceiver> receivers;
+            lock (registered) receivers = registered.Where(r => intent.Component == null && r.Filter.HasAction(intent.Action)).Select(r => r.Receiver).ToList();
+            receivers.AddRange(Android.Device.Declared(typeof(BroadcastReceiver), typeof(BroadcastReceiverAttribute))
+                .Where(t => intent.Component != null ? t == intent.Component : t.GetCustomAttributes<IntentFilterAttribute>().Any(f => f.Actions.Contains(intent.Action)))
+                .Select(t => (BroadcastReceiver)Activator.CreateInstance(t, true)));
+            foreach (var receiver in receivers) main.Post(() => receiver.OnReceive(context.ApplicationContext, intent));
+        }
+    }
+
+    public interface IServiceConnection
+    {
+        void OnServiceConnected(ComponentName name, IBinder service);
+
+        void OnServiceDisconnected(ComponentName name);
+    }
+
+    public class ComponentName : Java.Lang.Object
+    {
+        public ComponentName(string pkg, string cls)
+        {
+            PackageName = pkg;
+            ClassName = cls;
+        }
+
+        public string PackageName { get; }
+        public string ClassName { get; }
+    }
+
+    [Flags]
+    public enum Bind { AutoCreate = 1 }
+
+    [Flags]
+    public enum ActivityFlags { NewTask = 268435456 }
+
+    /// <summary>What a PendingIntent starts: a broadcast, or a system screen that answers the activity.</summary>
+    public class IntentSender : Java.Lang.Object
+    {
+        readonly Action<Activity, int> start;
+
+        internal IntentSender(Action<Activity, int> start)
+        {
+            this.start = start;
+        }
+
+        internal void Start(Activity activity, int requestCode) => start(activity, requestCode);
     }
 
     /// <summary>005_Xf's Properties/AndroidManifest.xml, copied beside the program.</summary>

@@ -1,8 +1,9 @@
-// Stand-in for Mono.Android: the main looper (the UI thread), handlers, bundles and the build.
+// Stand-in for Mono.Android: the main looper (the UI thread), handlers, bundles, binders, the build and the storage.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Threading;
+using System.Threading.Tasks;
 
 namespace Android.OS
 {
@@ -105,7 +106,7 @@ namespace Android.OS
 
         public bool PostDelayed(Action action, long delayMillis)
         {
-            new Timer(_ => looper.Post(action), null, delayMillis, Timeout.Infinite);
+            Task.Delay(TimeSpan.FromMilliseconds(delayMillis)).ContinueWith(_ => looper.Post(action));
             return true;
         }
     }
@@ -123,6 +124,25 @@ namespace Android.OS
         public bool ContainsKey(string key) => values.ContainsKey(key);
         public ICollection<string> KeySet() => values.Keys;
         public object Get(string key) => values.TryGetValue(key, out var v) ? v : null;
+        public void PutParcelable(string key, Java.Lang.Object value) => values[key] = value;
+        public Java.Lang.Object GetParcelable(string key) => Get(key) as Java.Lang.Object;
+    }
+
+    public interface IBinder
+    {
+    }
+
+    public class Binder : Java.Lang.Object, IBinder
+    {
+    }
+
+    /// <summary>The shared storage ("sdcard") lives in the device folder.</summary>
+    public static class Environment
+    {
+        public static string DirectoryPictures => "Pictures";
+
+        public static Java.IO.File GetExternalStoragePublicDirectory(string type)
+            => new Java.IO.File(Android.Device.Folder(System.IO.Path.Combine("sdcard", type)));
     }
 
     public enum BuildVersionCodes { Kitkat = 19, Lollipop = 21, M = 23, N = 24 }

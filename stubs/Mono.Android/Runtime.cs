@@ -1,6 +1,8 @@
 // Stand-in for Mono.Android: Java objects, the runtime and the device folder.
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 
 namespace Java.Lang
 {
@@ -22,6 +24,13 @@ namespace Java.Lang
         }
 
         protected virtual void Dispose(bool disposing)
+        {
+        }
+    }
+
+    public class IllegalStateException : Exception
+    {
+        public IllegalStateException(string message) : base(message)
         {
         }
     }
@@ -80,5 +89,22 @@ namespace Android
         {
             Console.WriteLine($"[{what}] {text}");
         }
+
+        /// <summary>The app's classes of this kind declared with this attribute (as the manifest lists them).</summary>
+        public static IEnumerable<Type> Declared(Type kind, Type attribute)
+            => AppDomain.CurrentDomain.GetAssemblies()
+                .Where(a => a.GetReferencedAssemblies().Any(n => n.Name == "Mono.Android"))
+                .SelectMany(a =>
+                {
+                    try
+                    {
+                        return a.GetTypes();
+                    }
+                    catch (System.Reflection.ReflectionTypeLoadException e)
+                    {
+                        return e.Types.Where(t => t != null).ToArray();
+                    }
+                })
+                .Where(t => !t.IsAbstract && kind.IsAssignableFrom(t) && t.IsDefined(attribute, false));
     }
 }

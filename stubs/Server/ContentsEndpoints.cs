@@ -50,7 +50,27 @@ namespace Server
                 $"<ul>\n<li><a href=\"{host}/shop/top\">ショップ</a></li>\n"
                 + $"<li><a href=\"{host}/page/help\">遊び方</a></li>\n"
                 + $"<li><a href=\"{host}/history/buy\">購入履歴</a></li>\n"
-                + $"<li><a href=\"{host}/tutorial/bonus\">チュートリアル報酬</a></li>\n</ul>");
+                + $"<li><a href=\"{host}/tutorial/bonus\">チュートリアル報酬</a></li>\n</ul>\n"
+                + NativeCalls(host));
+        }
+
+        /// <summary>The page's native calls (JS API and link API), as its scripts would make them.</summary>
+        private static string NativeCalls(string host)
+        {
+            var calls = new[]
+            {
+                "appcall://Bgm/Play?params={\"audioName\":\"mypage\"}&callback=onBgm",
+                "appcall://Se/Play?params={\"audioName\":\"tap\"}",
+                "appcall://Bgm/Stop?params={\"fadeOut\":false}",
+                "appcall://Movie/Play?params={\"movie_type\":1}",
+                "appcall://Support/Open",
+                "appcall://Cache/Clear",
+                "appcall://LocalNotification/Set?params={\"message\":\"お部屋で上司が待っています\",\"delay\":5,\"type\":1}",
+                "appcall://Product/ItemLoadDetails?params={\"itemList\":[\"com.example.j.2ldk.1\"]}&callback=onItems",
+                $"appcall://Image/Save?params={{\"image_url\":\"{host}/img/sample.png\"}}",
+                $"link:app_control@url={host}/page/help",
+            };
+            return "<ul>\n" + string.Concat(calls.Select(c => $"<li><a href=\"{Http.Encode(c)}\">{Http.Encode(c)}</a></li>\n")) + "</ul>";
         }
 
         /// <summary>Each product links to the app's charge request with a new u_charge_info_id.</summary>

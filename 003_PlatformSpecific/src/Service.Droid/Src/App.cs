@@ -35,6 +35,7 @@ namespace Service.Droid
             base.OnCreate();
             AppContext = ApplicationContext;
 
+            Config.AppConfig.Instance.InitializeEnvironment(Domain.Config.ExecutionEnvironment.Environment.Production);
             Domain.Resolver.Initialize(new ServiceResolver());
             Xamarin.Insights.Initialize(Domain.Resolver.AppConfig.OsXamarinInsightsAPIKey, AppContext, false);
             AndroidEnvironment.UnhandledExceptionRaiser += UnhandledException;

@@ -15,6 +15,10 @@ namespace Service.Droid.Config
 
         public override string PlatFormIdEn { get; } = "54";
 
+        public new static AppConfig Instance => (AppConfig)AppConfigBase<AppConfig>.Instance;
+
+        public string PackageName => Application.Context.PackageName;
+
         public AppConfig() : base()
         {
         }
