@@ -4,16 +4,111 @@ using System.IO;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
+using System.Linq;
+using Acr.UserDialogs;
 using Android.App;
+using Android.Content;
 using Android.OS;
 using Android.Runtime;
+using Screens = Xamarin.Forms.Platform.Android.Platform;
 using Xunit;
 
 namespace Tests
 {
-    /// <summary>Boots the app once per test run as the launcher does; RunOnMain* run test code on the main looper.</summary>
+    /// <summary>
+    /// Boots the app once per test run as the launcher does: App.OnCreate, then the MainLauncher activity, whose first
+    /// start-up opens the browser for the ad id and finishes; the browser brings the app back with the ad id
+    /// (torritia2ldk://logo?accd=AB12) and start-up ends at the nonmember top. RunOnMain* run test code on the main
+    /// looper; the rest acts as a person on the launcher would.
+    /// </summary>
     public static class AppHost
     {
+        public const string AdId = "AB12";
+        static readonly TimeSpan Timeout = TimeSpan.FromSeconds(15);
+        static readonly Instrumentation instrumentation = new Instrumentation();
+        static bool stopped = true;
+        static bool booting;
+
+        public static Activity Activity { get; private set; }
+
+        /// <summary>The page on screen.</summary>
+        public static Xamarin.Forms.Page Page => RunOnMain(() => Xamarin.Forms.Application.Current?.MainPage);
+
+        /// <summary>The web view on screen (the topmost).</summary>
+        public static Android.Webkit.WebView WebView => RunOnMain(() => Screens.OnScreen<Android.Webkit.WebView>());
+
+        /// <summary>Stops the activity in front and opens the app again (with a start URI, as a link would).</summary>
+        public static Task LaunchAsync(string uri = null) => RunOnMainAsync(async () =>
+        {
+            Stop();
+            Activity = new Xf.Droid.MainActivity();
+            if (uri != null) Activity.Intent = new Intent(Intent.ActionView, Android.Net.Uri.Parse(uri));
+            instrumentation.CallActivityOnCreate(Activity, null);
+            instrumentation.CallActivityOnStart(Activity);
+            instrumentation.CallActivityOnResume(Activity);
+            stopped = false;
+        });
+
+        /// <summary>Opens the app and goes through start-up (production server; logo and attention tapped) to the next page.</summary>
+        public static async Task StartUpAsync(string uri = null)
+        {
+            await LaunchAsync(uri);
+            await AnswerAsync("接続する環境", "本番");
+            await TapAsync("LogoImage");
+            await TapAsync("AttentionImage");
+            await WaitUntilAsync(() => !(Page is Xf.Page.StartUp.StartUpPage));
+        }
+
+        public static Task SleepAsync() => RunOnMainAsync(async () => Stop());
+
+        public static Task ResumeAsync() => RunOnMainAsync(async () =>
+        {
+            instrumentation.CallActivityOnRestart(Activity);
+            instrumentation.CallActivityOnStart(Activity);
+            instrumentation.CallActivityOnResume(Activity);
+            stopped = false;
+        });
+
+        static void Stop()
+        {
+            if (stopped) return;
+            stopped = true;
+            instrumentation.CallActivityOnPause(Activity);
+            instrumentation.CallActivityOnStop(Activity);
+        }
+
+        /// <summary>The screen as the launcher prints it.</summary>
+        public static IList<string> Screen() => RunOnMain(Screens.Describe);
+
+        /// <summary>Waits for a view whose line has the text and takes a tap, then taps it.</summary>
+        public static async Task TapAsync(string text)
+        {
+            var number = 0;
+            await WaitUntilAsync(() => (number = Screen().ToList().FindIndex(l => l.Contains(text) && l.EndsWith("[tap]")) + 1) > 0);
+            RunOnMain(() => Screens.Tap(number));
+        }
+
+        /// <summary>Waits for a dialog with the text and answers it with a button's text.</summary>
+        public static async Task AnswerAsync(string text, string answer)
+        {
+            await WaitUntilAsync(() => UserDialogs.Open?.Contains(text) == true);
+            RunOnMain(() => UserDialogs.Answer(answer));
+        }
+
+        /// <summary>The page on screen navigates, as a link or script would.</summary>
+        public static void Navigate(string url) => WebView.NavigateByPage(url);
+
+        public static async Task WaitUntilAsync(Func<bool> condition)
+        {
+            var deadline = DateTime.Now + Timeout;
+            while (!RunOnMain(condition))
+            {
+                if (DateTime.Now > deadline)
+                    throw new TimeoutException($"dialog: {UserDialogs.Open}\n{string.Join("\n", Screen())}");
+                await Task.Delay(20);
+            }
+        }
+
         static readonly Lazy<Service.Droid.App> app = new(Boot);
 
         public static Service.Droid.App App => app.Value;
@@ -23,27 +118,37 @@ namespace Tests
 
         static Service.Droid.App Boot()
         {
+            booting = true;
             Console.SetOut(Output = new OutputRecorder(Console.Out));
             using (var ready = new ManualResetEventSlim())
             {
                 new Thread(() => { Looper.PrepareMainLooper(); ready.Set(); Looper.Loop(); }) { Name = "main", IsBackground = true }.Start();
                 ready.Wait();
             }
-            return Post(async () =>
+            var booted = Post(async () =>
             {
                 var application = new Service.Droid.App(IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
-                new Instrumentation().CallApplicationOnCreate(application);
+                instrumentation.CallApplicationOnCreate(application);
                 return application;
             }).Result;
+            var browser = Output.WaitForLineAsync(l => l.StartsWith("[browser] open http://adv.example/app/getCookie.php"), Timeout);
+            LaunchAsync().Wait();
+            AnswerAsync("接続する環境", "本番").Wait();
+            browser.Wait();
+            WaitUntilAsync(() => Activity.IsFinishing).Wait();
+            StartUpAsync("torritia2ldk://logo?accd=" + AdId).Wait();
+            return booted;
         }
 
-        public static T RunOnMain<T>(Func<T> func) => RunOnMainAsync(async () => func()).Result;
+        public static T RunOnMain<T>(Func<T> func) => Looper.MyLooper() == Looper.MainLooper ? func() : Post(async () => func()).Result;
+
+        public static void RunOnMain(Action action) => RunOnMain(() => { action(); return true; });
 
         public static Task RunOnMainAsync(Func<Task> action) => RunOnMainAsync(async () => { await action(); return true; });
 
         public static Task<T> RunOnMainAsync<T>(Func<Task<T>> func)
         {
-            _ = App;
+            if (!booting) _ = App;
             return Post(func);
         }
 

@@ -24,9 +24,11 @@ namespace Acr.UserDialogs
 
         public static IUserDialogs Instance { get; private set; }
 
+        /// <summary>Dialogs show in the activity given here; those of an earlier activity went with its window.</summary>
         public static void Init(Android.App.Activity activity)
         {
             Instance = new Dialogs();
+            lock (dialogs) dialogs.Clear();
         }
 
         /// <summary>The dialog on screen, as printed; null when none is open.</summary>
