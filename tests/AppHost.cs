@@ -170,9 +170,14 @@ namespace Tests
         }
     }
 
+    /// <summary>The app tests: the app boots before the first of them runs.</summary>
     [CollectionDefinition("App")]
-    public class AppCollection
+    public class AppCollection : ICollectionFixture<AppCollection.Boot>
     {
+        public class Boot
+        {
+            public Boot() => _ = AppHost.App;
+        }
     }
 
     /// <summary>A thread-safe Console writer that keeps the lines and writes them through.</summary>
