@@ -31,15 +31,22 @@ namespace Xf.Page.Contents
 
         private readonly ChargeUrlHandler urlHandler = new ChargeUrlHandler();
 
+        /// <summary>
+        /// 最後に課金を開始したビューモデル (ストアの結果はこれが受ける)
+        /// </summary>
+        private static ChargeViewModel requester;
+
         public ChargeViewModel()
         {
             urlHandler.OnStartChargeRequest += OnStartChargeRequest;
             Resolver.ChargeRequestService.OnReceiveResponse += (s, e) =>
             {
+                if (requester != this) return;
                 Device.BeginInvokeOnMainThread(() => Reflect(e.ChargeReflector));
             };
             Resolver.ChargeRequestService.OnRestart += (s, e) =>
             {
+                if (requester != this) return;
                 Device.BeginInvokeOnMainThread(() => RestartCharge(e.ChargeReflector));
             };
         } //Constructor
@@ -68,6 +75,7 @@ namespace Xf.Page.Contents
                     await UserDialog.AlertAsync<ChargeErrorMessage>();
                     return;
                 }
+                requester = this;
                 await Resolver.ChargeRequestService.RequestAsync(request);
             }
             catch (Exception ex)
