@@ -10,6 +10,11 @@ using Android.App;
 using Android.Content;
 using Android.OS;
 using Android.Runtime;
+using Domain;
+using Domain.BL.Preference;
+using Microsoft.Extensions.DependencyInjection;
+using Xf.Page.Contents;
+using Xf.Page.NonmemberTop;
 using Screens = Xamarin.Forms.Platform.Android.Platform;
 using Xunit;
 
@@ -108,6 +113,65 @@ namespace Tests
                 await Task.Delay(20);
             }
         }
+
+        /// <summary>A member on the contents page with its top page loaded: start-up (and a new game) when the page on
+        /// screen is not a member's contents page at rest; popups are closed.</summary>
+        public static async Task MemberAsync()
+        {
+            if (!RunOnMain(() => Page is ContentsPage && GameRegistry.Player.IsMember && UserDialogs.Open == null && WebView != null)
+                || Screen().Any(l => l.Contains("SupportMenu") || l.Contains("popup_closebtn")))
+            {
+                await StartUpAsync();
+                await WaitUntilAsync(() => Page is ContentsPage || Page is NonmemberTopPage);
+                if (Page is NonmemberTopPage)
+                {
+                    await TapAsync("btn_game_start");
+                    await WaitUntilAsync(() => Page is ContentsPage || UserDialogs.Open != null);
+                    if (UserDialogs.Open != null)
+                    {
+                        await AnswerAsync("データ復旧", "初めからスタート");
+                        await AnswerAsync("初期化", "YES");
+                    }
+                    await WaitUntilAsync(() => Page is ContentsPage);
+                }
+            }
+            else if (WebView?.Url != TopUrl)
+            {
+                Navigate(TopUrl);
+            }
+            bool Popup() => Screen().Any(l => l.Contains("popup_closebtn"));
+            do
+            {
+                if (Popup())
+                {
+                    await TapAsync("popup_closebtn");
+                    await WaitUntilAsync(() => !Popup());
+                }
+                await WaitUntilAsync(() => WebView?.Url is string url && url == TopUrl || Popup());
+            } while (Popup());
+        }
+
+        /// <summary>A nonmember at the nonmember top: the app's data wiped as start-up does for a nonmember, then start-up.</summary>
+        public static async Task NonmemberAsync()
+        {
+            await RunOnMainAsync(async () =>
+            {
+                await PreferenceIO.Instance.RemoveAllAsync();
+                GameRegistry.Refresh();
+            });
+            await StartUpAsync();
+            await WaitUntilAsync(() => Page is NonmemberTopPage);
+        }
+
+        /// <summary>The first matching line printed from now on.</summary>
+        public static Task<string> LineAsync(Func<string, bool> match) => Output.WaitForLineAsync(match, Timeout);
+
+        public static Server.GameState ServerState => TestHost.Server.Services.GetRequiredService<Server.GameState>();
+
+        public static Server.ServerSettings ServerSettings => TestHost.Server.Services.GetRequiredService<Server.ServerSettings>();
+
+        /// <summary>The member's top page.</summary>
+        public static string TopUrl => RunOnMain(() => GameRegistry.Setting?.GetTopUrlWithAppliId().ToString());
 
         static readonly Lazy<Service.Droid.App> app = new(Boot);
 

@@ -198,6 +198,7 @@ namespace Android.Webkit
             client.OnPageStarted(this, url, null);
             for (var redirects = 0; ; redirects++)
             {
+                client.OnLoadResource(this, url);
                 HttpResponseMessage response;
                 try
                 {

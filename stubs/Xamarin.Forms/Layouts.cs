@@ -24,7 +24,7 @@ namespace Xamarin.Forms
         public int Count => items.Count;
         public bool IsReadOnly => false;
 
-        public void Add(T item) => Insert(items.Count, item);
+        public void Add(T item) { if (!items.Contains(item)) Insert(items.Count, item); } // as Xamarin.Forms: a child is added once
 
         public void Insert(int index, T item)
         {

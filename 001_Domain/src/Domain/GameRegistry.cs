@@ -49,6 +49,8 @@ namespace Domain
 			Instance.setting = null;
 
 			Instance.userOption = new UserOption();
+
+			Instance.notificationPreferences = null;
 		}
 
 		public static GameSetting Setting
