@@ -24,7 +24,11 @@ namespace Xamarin.Forms
         public int Count => items.Count;
         public bool IsReadOnly => false;
 
-        public void Add(T item) { if (!items.Contains(item)) Insert(items.Count, item); } // as Xamarin.Forms: a child is added once
+        /// <summary>A child is added once: adding it again leaves it where it is.</summary>
+        public void Add(T item)
+        {
+            if (!items.Contains(item)) Insert(items.Count, item);
+        }
 
         public void Insert(int index, T item)
         {
