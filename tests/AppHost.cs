@@ -85,6 +85,9 @@ namespace Tests
         /// <summary>The screen as the launcher prints it.</summary>
         public static IList<string> Screen() => RunOnMain(Screens.Describe);
 
+        /// <summary>Whether a line of the screen has the text.</summary>
+        public static bool Shows(string text) => Screen().Any(l => l.Contains(text));
+
         /// <summary>Waits for a view whose line has the text and takes a tap, then taps it.</summary>
         public static async Task TapAsync(string text)
         {
@@ -119,7 +122,7 @@ namespace Tests
         public static async Task MemberAsync()
         {
             if (!RunOnMain(() => Page is ContentsPage && GameRegistry.Player.IsMember && UserDialogs.Open == null && WebView != null)
-                || Screen().Any(l => l.Contains("SupportMenu") || l.Contains("popup_closebtn")))
+                || Shows("SupportMenu") || Shows("popup_closebtn"))
             {
                 await StartUpAsync();
                 await WaitUntilAsync(() => Page is ContentsPage || Page is NonmemberTopPage);
@@ -139,7 +142,7 @@ namespace Tests
             {
                 Navigate(TopUrl);
             }
-            bool Popup() => Screen().Any(l => l.Contains("popup_closebtn"));
+            bool Popup() => Shows("popup_closebtn");
             do
             {
                 if (Popup())

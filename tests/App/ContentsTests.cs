@@ -19,8 +19,6 @@ namespace Tests
     {
         const string Host = "http://2ldk.contents.example";
 
-        static bool Shows(string text) => AppHost.Screen().Any(l => l.Contains(text));
-
         /// <summary>Calls the JS API as the page would and returns the callback script injected.</summary>
         static async Task<string> CallAsync(string call)
         {
@@ -86,7 +84,7 @@ namespace Tests
             await AppHost.TapAsync("img/f5.png");
             await callback;
             await AppHost.TapAsync("img/f4.png");
-            await AppHost.WaitUntilAsync(() => Shows("SupportMenu"));
+            await AppHost.WaitUntilAsync(() => AppHost.Shows("SupportMenu"));
         }
 
         [Fact]
@@ -140,7 +138,7 @@ namespace Tests
             await movie;
 
             await AppHost.TapAsync("btn_purchase_history");
-            await AppHost.WaitUntilAsync(() => AppHost.WebView.Title == "購入履歴" && !Shows("SupportMenu"));
+            await AppHost.WaitUntilAsync(() => AppHost.WebView.Title == "購入履歴" && !AppHost.Shows("SupportMenu"));
         }
 
         [Fact]
