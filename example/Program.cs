@@ -31,7 +31,7 @@ namespace Launcher
 
             using (var ready = new ManualResetEventSlim())
             {
-                var main = new Thread(() => { Looper.PrepareMainLooper(); ready.Set(); Looper.Loop(); }) { Name = "main" };
+                var main = new Thread(() => { Looper.PrepareMainLooper(); ready.Set(); Looper.Loop(); }) { Name = "main", IsBackground = true };
                 main.Start();
                 ready.Wait();
             }

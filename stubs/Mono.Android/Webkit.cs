@@ -125,6 +125,9 @@ namespace Android.Webkit
         /// <summary>The links on the page on show, as a person sees them.</summary>
         IList<string> links = new List<string>();
 
+        /// <summary>What the page on show says: its body's text, tags stripped, on one short line.</summary>
+        string text = string.Empty;
+
         public void SetWebViewClient(WebViewClient client) => this.client = client ?? new WebViewClient();
 
         public void SetWebChromeClient(WebChromeClient client) => chromeClient = client;
@@ -172,7 +175,7 @@ namespace Android.Webkit
             if (!client.ShouldOverrideUrlLoading(this, url)) LoadUrl(url);
         });
 
-        public override string ToString() => $"WebView {Url} \"{Title}\"" + string.Concat(links.Select(link => "\n        link " + link));
+        public override string ToString() => $"WebView {Url} \"{Title}\"\n        text {text}" + string.Concat(links.Select(link => "\n        link " + link));
 
         protected override void Dispose(bool disposing)
         {
@@ -242,6 +245,10 @@ namespace Android.Webkit
                     links = Regex.Matches(html, "<a\\s[^>]*href=\"([^\"]*)\"", RegexOptions.IgnoreCase)
                         .Select(m => WebUtility.HtmlDecode(m.Groups[1].Value))
                         .Select(href => href.Contains(":") ? href : new Uri(new Uri(url), href).AbsoluteUri).ToList();
+                    var words = WebUtility.HtmlDecode(Regex.Replace(Regex.Replace(html, "<(head|script|style)\\b.*?</\\1>", " ",
+                        RegexOptions.Singleline | RegexOptions.IgnoreCase), "<[^>]*>", " "));
+                    text = Regex.Replace(words, "\\s+", " ").Trim();
+                    if (text.Length > 160) text = text.Substring(0, 160) + "…";
                     shown = (method, url, body);
                     if (addToHistory && (history.Count == 0 || history[history.Count - 1] != url)) history.Add(url);
                     client.OnPageFinished(this, url);
