@@ -30,7 +30,7 @@ namespace Com.Android.Vending.Billing
     }
 
     /// <summary>The Play Store on the device. Its products are in billing-catalog.json; what it holds (bought, not
-    /// yet consumed) is kept in the device folder.</summary>
+    /// yet consumed) is kept in memory, and only a buy that PayNextPurchase made paid adds to it.</summary>
     public static class PlayStore
     {
         static int payNext;
@@ -49,10 +49,9 @@ namespace Com.Android.Vending.Billing
         const int Ok = 0, UserCanceled = 1, BillingUnavailable = 3, ItemUnavailable = 4, DeveloperError = 5, ItemAlreadyOwned = 7, ItemNotOwned = 8;
         static readonly object gate = new object();
         static readonly Lazy<JsonArray> catalog = new Lazy<JsonArray>(() => JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "billing-catalog.json"))).AsArray());
-        static string HeldPath => Path.Combine(global::Android.Device.Folder("play-store"), "purchases.json");
 
         /// <summary>The purchases held: {"data": INAPP_PURCHASE_DATA, "signature": ...}.</summary>
-        static JsonArray Held() => File.Exists(HeldPath) ? JsonNode.Parse(File.ReadAllText(HeldPath)).AsArray() : new JsonArray();
+        static readonly JsonArray held = new JsonArray();
 
         static string Field(JsonNode purchase, string name) => (string)JsonNode.Parse((string)purchase["data"])[name];
 
@@ -86,7 +85,7 @@ namespace Com.Android.Vending.Billing
             if (product == null) return Answer(ItemUnavailable);
             lock (gate)
             {
-                if (Held().Any(h => Field(h, "productId") == sku)) return Answer(ItemAlreadyOwned);
+                if (held.Any(h => Field(h, "productId") == sku)) return Answer(ItemAlreadyOwned);
             }
             var answer = Answer(Ok);
             answer.PutParcelable("BUY_INTENT", new PendingIntent((activity, requestCode) => Buy(activity, requestCode, product, developerPayload)));
@@ -115,12 +114,7 @@ namespace Com.Android.Vending.Billing
                 ["purchaseToken"] = Convert.ToBase64String(RandomNumberGenerator.GetBytes(32)),
             }.ToJsonString();
             var signature = Convert.ToBase64String(HMACSHA256.HashData(Encoding.UTF8.GetBytes(Manifest.Package), Encoding.UTF8.GetBytes(data)));
-            lock (gate)
-            {
-                var held = Held();
-                held.Add(new JsonObject { ["data"] = data, ["signature"] = signature });
-                File.WriteAllText(HeldPath, held.ToJsonString());
-            }
+            lock (gate) held.Add(new JsonObject { ["data"] = data, ["signature"] = signature });
             result.PutExtra("RESPONSE_CODE", Ok).PutExtra("INAPP_PURCHASE_DATA", data).PutExtra("INAPP_DATA_SIGNATURE", signature);
             activity.DeliverResult(requestCode, Result.Ok, result);
         }
@@ -128,12 +122,13 @@ namespace Com.Android.Vending.Billing
         public Bundle GetPurchases(int apiVersion, string packageName, string type, string continuationToken)
         {
             if (!Supported(apiVersion, packageName, type)) return Answer(DeveloperError);
-            JsonArray held;
-            lock (gate) held = Held();
             var answer = Answer(Ok);
-            answer.PutStringArrayList("INAPP_PURCHASE_ITEM_LIST", held.Select(h => Field(h, "productId")).ToList());
-            answer.PutStringArrayList("INAPP_PURCHASE_DATA_LIST", held.Select(h => (string)h["data"]).ToList());
-            answer.PutStringArrayList("INAPP_DATA_SIGNATURE_LIST", held.Select(h => (string)h["signature"]).ToList());
+            lock (gate)
+            {
+                answer.PutStringArrayList("INAPP_PURCHASE_ITEM_LIST", held.Select(h => Field(h, "productId")).ToList());
+                answer.PutStringArrayList("INAPP_PURCHASE_DATA_LIST", held.Select(h => (string)h["data"]).ToList());
+                answer.PutStringArrayList("INAPP_DATA_SIGNATURE_LIST", held.Select(h => (string)h["signature"]).ToList());
+            }
             return answer;
         }
 
@@ -142,11 +137,9 @@ namespace Com.Android.Vending.Billing
             if (!Supported(apiVersion, packageName, "inapp")) return DeveloperError;
             lock (gate)
             {
-                var held = Held();
                 var purchase = held.FirstOrDefault(h => Field(h, "purchaseToken") == purchaseToken);
                 if (purchase == null) return ItemNotOwned;
                 held.Remove(purchase);
-                File.WriteAllText(HeldPath, held.ToJsonString());
                 return Ok;
             }
         }

@@ -1,9 +1,9 @@
-// Stand-in for the phone identifier library: the terminal key of this "phone" is derived from the machine's id
-// (/etc/machine-id, else the machine name) and the package, so it stays across runs and survives a wiped device folder.
+// Stand-in for the phone identifier library: the terminal key of this "phone" is made once and kept in the device
+// folder beside files/ ($DEVICE_DIR/phone), so it stays across runs and a reinstall (files/ deleted), and each device
+// folder is a phone of its own.
 using System;
 using System.IO;
 using System.Security.Cryptography;
-using System.Text;
 using Android.Content;
 
 namespace Com.Voltage.Phoneidentifierlibrary
@@ -12,9 +12,9 @@ namespace Com.Voltage.Phoneidentifierlibrary
     {
         public static string GetTerminalKey(Context context)
         {
-            var machine = File.Exists("/etc/machine-id") ? File.ReadAllText("/etc/machine-id").Trim() : Environment.MachineName;
-            var hash = SHA256.HashData(Encoding.UTF8.GetBytes(machine + "/" + context.PackageName));
-            return Convert.ToHexString(hash, 0, 16).ToLowerInvariant();
+            var path = Path.Combine(global::Android.Device.Folder("phone"), context.PackageName + ".key");
+            if (!File.Exists(path)) File.WriteAllText(path, Convert.ToHexString(RandomNumberGenerator.GetBytes(16)).ToLowerInvariant());
+            return File.ReadAllText(path).Trim();
         }
     }
 }

@@ -40,6 +40,8 @@ namespace Server
             contents.MapGet("/nativeapp/register_location", () => Http.Json(new { result = 1 }));
             contents.MapGet("/nativeapp/set_device_token", SetDeviceToken);
 
+            // The local environment's top URL is the contents host itself (EnvironmentResolver.ResolveTopUrl).
+            app.MapGet("/", MyPage).RequireHost(Hosts.ContentsLocal);
             app.MapGet("/{**path}", ResourceFile).RequireHost(Hosts.Contents.Append(Hosts.Images).ToArray());
         }
 

@@ -181,12 +181,16 @@ namespace Tests
             await AppHost.SleepAsync();
             try
             {
-                var notified = AppHost.LineAsync(l => l == "[notification] 上司と2LDK: おやすみなさい");
+                var notified = AppHost.LineAsync(l => l.StartsWith("[notification]"));
+                AppHost.RunOnMain(() => GameRegistry.UserOption.IsPermitNotification = false);
+                await PushServer.Send("通知オフ"); // switched off: not posted
+                AppHost.RunOnMain(() => GameRegistry.UserOption.IsPermitNotification = true);
                 await PushServer.Send("おやすみなさい");
-                await notified;
+                Assert.Equal("[notification] 上司と2LDK: おやすみなさい", await notified);
             }
             finally
             {
+                AppHost.RunOnMain(() => GameRegistry.UserOption.IsPermitNotification = true);
                 await AppHost.ResumeAsync();
             }
         }

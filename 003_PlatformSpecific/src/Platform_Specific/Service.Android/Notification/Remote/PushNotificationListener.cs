@@ -25,6 +25,11 @@ namespace Service.Droid.Notification.Remote
         {
             object message;
             Parameters.TryGetValue(PushNotificationKey.Message, out message);
+            // 通知オフならスキップ
+            if (!GameRegistry.UserOption.IsPermitNotification)
+            {
+                return;
+            }
             if (this.ShouldShowNotification())
             {
                 NotificationField.Notify(Application.Context, NotificationField.PushNotificationId, "上司と2LDK", $"{message}");
