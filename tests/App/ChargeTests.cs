@@ -47,5 +47,36 @@ namespace Tests
             await ResultAsync(chargeId, 2);
             Assert.DoesNotContain(AppHost.ServerState.Purchases, p => p.ChargeId == chargeId);
         }
+
+        [Fact]
+        public async Task HeldPurchaseIsReflectedBeforeTheNextBuy()
+        {
+            await AppHost.MemberAsync();
+            var sessions = AppHost.ServerState.Sessions.ToList();
+            AppHost.ServerState.Sessions.Clear(); // the server no longer knows the player: it refuses the report (result=4)
+            string chargeId;
+            try
+            {
+                PlayStore.PayNextPurchase();
+                chargeId = await BuyAsync("com.example.j.2ldk.3");
+                await AppHost.AnswerAsync("追加購入できませんでした", "閉じる");
+                await ResultAsync(chargeId, 4);
+                Assert.True(await HeldAsync("com.example.j.2ldk.3"));
+
+                await BuyAsync("com.example.j.2ldk.1"); // the held purchase goes first, and is refused again
+                await AppHost.AnswerAsync("購入済みのアイテムを反映します", "OK");
+                await AppHost.AnswerAsync("追加購入できませんでした", "閉じる");
+                await ResultAsync(chargeId, 4);
+            }
+            finally
+            {
+                sessions.ForEach(s => AppHost.ServerState.Sessions[s.Key] = s.Value);
+            }
+            await BuyAsync("com.example.j.2ldk.1");
+            await AppHost.AnswerAsync("購入済みのアイテムを反映します", "OK");
+            await AppHost.AnswerAsync("反映が完了しました", "はい");
+            await ResultAsync(chargeId, 1);
+            Assert.False(await HeldAsync("com.example.j.2ldk.3"));
+        }
     }
 }

@@ -45,6 +45,9 @@ namespace Tests
             var script = await CallAsync("Se/Play?params={\"audioName\":\"tap\"}&callback=onSe");
             await played;
             Assert.Contains("NativeApi.success(\"appcall://se/Play?params=%7B%22audioName%22:%22tap%22%7D&callback=onSe\", \"onSe\"", script);
+
+            await Task.Delay(100); // the sound effect has ended and released its player
+            Assert.Contains("NativeApi.success(", await CallAsync("Se/SetVolume?params={\"volume\":0.5}"));
         }
 
         [Fact]

@@ -25,7 +25,7 @@ namespace Tests.Core
         }
 
         [Theory]
-        [InlineData(404, DownloadResultStatus.FileNotFound)]
+        [InlineData(404, DownloadResultStatus.InvalidResponse)]
         [InlineData(500, DownloadResultStatus.Error)]
         public async Task FailureLeavesNoFile(int code, DownloadResultStatus expected)
         {

@@ -19,14 +19,15 @@ namespace Tests.Core
         public async Task GetSendsParametersAsQuery()
         {
             using var server = new Listener((c, n) => Listener.Send(c, 200, "ok"));
-            var condition = new HttpCondition(new Uri(server.Root, "api?mode=a"), Params());
+            var parameters = new RequestParameters().Add("app_id", "7").Add("device_time", WebUtility.UrlEncode("2026-12-10 18:24:55"));
+            var condition = new HttpCondition(new Uri(server.Root, "api?mode=a"), parameters); // values go as given (callers encode them)
 
             Assert.Equal("ok", await new HttpClientProvider(condition).Get().RequestAsStringAsync());
 
             var seen = Assert.Single(server.Requests);
             Assert.Equal("GET", seen.Method);
             var query = HttpUtility.ParseQueryString(new Uri(server.Root, seen.RawUrl).Query);
-            Assert.Equal(new[] { "a", "7", "上司 2LDK&x" }, new[] { query["mode"], query["app_id"], query["name"] });
+            Assert.Equal(new[] { "a", "7", "2026-12-10 18:24:55" }, new[] { query["mode"], query["app_id"], query["device_time"] });
         }
 
         [Fact]

@@ -99,15 +99,7 @@ namespace Xf.Page.Contents
                     OnLoadUrl?.Invoke(this, reflection.CallbackUrl);
                     return;
                 }
-
-                //ストアのキャッシュを確認してもらう場合は、詳細でお問い合わせへ
-                if (reflector.ShoudConfirmStoreCacheOnError
-                    && await UserDialog.ConfirmAsync<ShouldConfirmStoreCacheOnErrorMessage>())
-                {
-                    OnLoadUrl?.Invoke(this, SupportConfig.ContactUrl);
-                    return;
-                }
-                OnLoadUrl?.Invoke(this, reflection.CallbackUrl);
+                await OnReflectFailed(reflector, reflection);
             }
             catch (Exception ex)
             {
@@ -115,6 +107,21 @@ namespace Xf.Page.Contents
                 await UserDialog.AlertAsync<ChargeErrorMessage>();
             }
         } //Reflect
+
+        /// <summary>
+        /// 反映に失敗した時、コールバックURL (またはお問い合わせ) を開く
+        /// </summary>
+        async Task OnReflectFailed(IChargeReflector reflector, ChargeReflection reflection)
+        {
+            //ストアのキャッシュを確認してもらう場合は、詳細でお問い合わせへ
+            if (reflector.ShoudConfirmStoreCacheOnError
+                && await UserDialog.ConfirmAsync<ShouldConfirmStoreCacheOnErrorMessage>())
+            {
+                OnLoadUrl?.Invoke(this, SupportConfig.ContactUrl);
+                return;
+            }
+            OnLoadUrl?.Invoke(this, reflection.CallbackUrl);
+        } //OnReflectFailed
 
         /// <summary>
         /// ストアに残っている購入済みのアイテムを反映する
@@ -126,6 +133,11 @@ namespace Xf.Page.Contents
                 var product = await Resolver.ProductGetService.Get(reflector.ProductId);
                 await UserDialog.AlertAsync(new ConfirmRestartChargeMessage(reflector.ChargeId, product));
                 var reflection = await reflector.ReflectAsync();
+                if (!reflection.IsSuccessful)
+                {
+                    await OnReflectFailed(reflector, reflection);
+                    return;
+                }
                 if (await UserDialog.ConfirmAsync<RestartChargeCompletedAndConfirmNavigateResultPageMessage>())
                 {
                     OnLoadUrl?.Invoke(this, reflection.CallbackUrl);

@@ -10,7 +10,7 @@ namespace Domain.BL.ResourceDownload
 			{
 				return ResourceStatus.Download;
 			}
-			if (status.Equals(DownloadResultStatus.FileNotFound))
+			if (status.Equals(DownloadResultStatus.InvalidResponse))
 			{
 				return ResourceStatus.FileNotFound;
 			}

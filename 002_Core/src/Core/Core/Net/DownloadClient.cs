@@ -20,7 +20,7 @@ namespace Core.Net
 				{
 					if (response.StatusCode == HttpStatusCode.NotFound)
 					{
-						return DownloadResultStatus.FileNotFound;
+						return DownloadResultStatus.InvalidResponse;
 					}
 					if (!response.IsSuccessStatusCode)
 					{

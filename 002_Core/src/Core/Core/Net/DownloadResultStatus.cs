@@ -3,7 +3,7 @@ namespace Core.Net
 	public enum DownloadResultStatus
 	{
 		Success = 0,
-		FileNotFound = 1,
+		InvalidResponse = 1,
 		Error = 2
 	}
 }

@@ -97,7 +97,7 @@ namespace Core.Net
 
 		private HttpRequestMessage BuildRequest()
 		{
-			var query = string.Join("&", condition.Parameters.Select(p => Uri.EscapeDataString(p.Key) + "=" + Uri.EscapeDataString(p.Value)));
+			var query = string.Join("&", condition.Parameters.Select(p => p.Key + "=" + p.Value));
 			HttpRequestMessage request;
 			if (method == HttpMethod.Post)
 			{

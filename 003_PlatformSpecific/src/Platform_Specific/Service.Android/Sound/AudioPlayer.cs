@@ -42,7 +42,10 @@ namespace Service.Droid.Sound
             set
             {
                 this.volume = value;
-                this.player.SetVolume(value, value);
+                if (this.state != State.Released)
+                {
+                    this.player.SetVolume(value, value);
+                }
             }
         }
 
