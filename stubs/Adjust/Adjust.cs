@@ -8,7 +8,6 @@ namespace Com.Adjust.Sdk
 {
     public class AdjustConfig
     {
-        public const string EnvironmentSandbox = "sandbox";
         public const string EnvironmentProduction = "production";
 
         public AdjustConfig(Context context, string appToken, string environment)

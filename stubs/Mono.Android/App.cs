@@ -63,10 +63,6 @@ namespace Android.App
         {
         }
 
-        protected virtual void OnDestroy()
-        {
-        }
-
         protected virtual void OnActivityResult(int requestCode, [Runtime.GeneratedEnum] Result resultCode, Intent data)
         {
         }
@@ -82,8 +78,6 @@ namespace Android.App
             IsFinishing = true;
             Android.Device.Print("activity", $"finish {GetType().Name}");
         }
-
-        public void RunOnUiThread(Action action) => new Handler(Looper.MainLooper).Post(action);
 
         /// <summary>Starts what the sender holds (e.g. the store's buy screen); its answer comes to OnActivityResult.</summary>
         public void StartIntentSenderForResult(IntentSender intent, int requestCode, Intent fillInIntent, ActivityFlags flagsMask, ActivityFlags flagsValues, int extraFlags)
@@ -164,6 +158,5 @@ namespace Android.App
         public string[] Categories { get; set; }
         public string DataHost { get; set; }
         public string DataScheme { get; set; }
-        public int Priority { get; set; }
     }
 }

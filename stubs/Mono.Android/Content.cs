@@ -40,9 +40,6 @@ namespace Android.Content
 
         public virtual AssetManager Assets { get; } = new AssetManager();
 
-        /// <summary>The app's private files folder on the device.</summary>
-        public virtual Java.IO.File FilesDir => new Java.IO.File(Android.Device.Folder("files"));
-
         public virtual object GetSystemService(string name) => SystemServices.Get(name);
 
         /// <summary>A VIEW intent opens the browser (http), the store (market) or the app that takes the scheme.</summary>
@@ -153,12 +150,6 @@ namespace Android.Content
         public Intent SetData(Android.Net.Uri data)
         {
             Data = data;
-            return this;
-        }
-
-        public Intent SetAction(string action)
-        {
-            Action = action;
             return this;
         }
 
@@ -313,7 +304,6 @@ namespace Android.Content.Res
     /// <summary>The stand-in device's screen: a phone of 360 x 640 dp.</summary>
     public class Configuration : Java.Lang.Object
     {
-        public int ScreenWidthDp { get; set; } = 360;
         public int ScreenHeightDp { get; set; } = 640;
         public int SmallestScreenWidthDp { get; set; } = 360;
         public Java.Util.Locale Locale { get; set; } = Java.Util.Locale.Default;

@@ -22,8 +22,6 @@ namespace Java.IO
             System.IO.Directory.CreateDirectory(Path);
             return true;
         }
-
-        public bool Mkdirs() => Mkdir();
     }
 
     public class FileDescriptor : Java.Lang.Object

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Threading;
-using System.Threading.Tasks;
 
 namespace Android.OS
 {
@@ -103,12 +102,6 @@ namespace Android.OS
             looper.Post(action);
             return true;
         }
-
-        public bool PostDelayed(Action action, long delayMillis)
-        {
-            Task.Delay(TimeSpan.FromMilliseconds(delayMillis)).ContinueWith(_ => looper.Post(action));
-            return true;
-        }
     }
 
     public class Bundle : Java.Lang.Object
@@ -151,7 +144,6 @@ namespace Android.OS
     public static class Build
     {
         public static readonly string Model = "2LDK Stand-in";
-        public static readonly string Manufacturer = "Stand-in";
 
         public static class VERSION
         {

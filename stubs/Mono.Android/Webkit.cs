@@ -30,12 +30,15 @@ namespace Android.Webkit
         public bool UseWideViewPort { get; set; }
         public bool LoadWithOverviewMode { get; set; }
         public string UserAgentString { get; set; }
-        internal bool AppCacheEnabled { get; private set; }
-        internal bool SupportZoom { get; private set; } = true;
+        public void SetAppCacheEnabled(bool flag)
+        {
+            // Nothing is cached: every load asks the server.
+        }
 
-        public void SetAppCacheEnabled(bool flag) => AppCacheEnabled = flag;
-
-        public void SetSupportZoom(bool support) => SupportZoom = support;
+        public void SetSupportZoom(bool support)
+        {
+            // Nothing is drawn, so nothing zooms.
+        }
 
         public static string GetDefaultUserAgent(Context context)
             => $"Mozilla/5.0 (Linux; Android {Build.VERSION.Release}; {Build.Model} Build/NRD90M; wv) AppleWebKit/537.36 (KHTML, like Gecko) Version/4.0 Chrome/55.0.2883.91 Mobile Safari/537.36";

@@ -2,6 +2,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Security.Cryptography;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Routing;
@@ -76,10 +77,10 @@ namespace Server
         }
 
         /// <summary>Each product links to the app's charge request with a new u_charge_info_id.</summary>
-        private static IResult Shop(GameState state)
+        private static IResult Shop()
         {
             var links = Products.Select(p =>
-                $"<li><a href=\"http://torritia/chargeRequest?u_charge_info_id={state.NewChargeId(p.Id)}&product_id={p.Id}\">"
+                $"<li><a href=\"http://torritia/chargeRequest?u_charge_info_id={RandomNumberGenerator.GetHexString(16, true)}&product_id={p.Id}\">"
                 + $"{p.Id} ({p.Price}円)</a></li>");
             return Http.Page("ショップ", "<ul>\n" + string.Join("\n", links) + "\n</ul>");
         }

@@ -44,16 +44,10 @@ namespace Server
 
         public List<Purchase> Purchases { get; } = new List<Purchase>();
 
-        /// <summary>u_charge_info_id the shop page handed out -> product id.</summary>
-        public Dictionary<string, string> ChargeIds { get; } = new Dictionary<string, string>();
-
         public List<AdIdRegistration> AdIds { get; } = new List<AdIdRegistration>();
 
         /// <summary>sns_id -> the device token last registered.</summary>
         public Dictionary<string, string> DeviceTokens { get; } = new Dictionary<string, string>();
-
-        /// <summary>sns_ids (empty without a session) the app reported a finished transfer for.</summary>
-        public List<string> CompletedTransfers { get; } = new List<string>();
 
         public Member CreateMember(string phoneIdentifierKey)
         {
@@ -115,25 +109,6 @@ namespace Server
             lock (gate)
             {
                 return member.TransferPassword ??= RandomNumberGenerator.GetString(PasswordLetters, 8);
-            }
-        }
-
-        public void CompleteTransfer(string snsId)
-        {
-            lock (gate)
-            {
-                CompletedTransfers.Add(snsId ?? string.Empty);
-            }
-        }
-
-        /// <summary>Hands out a new u_charge_info_id for the product.</summary>
-        public string NewChargeId(string productId)
-        {
-            lock (gate)
-            {
-                var chargeId = RandomNumberGenerator.GetHexString(16, true);
-                ChargeIds[chargeId] = productId;
-                return chargeId;
             }
         }
 

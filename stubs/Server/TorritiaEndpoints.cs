@@ -88,7 +88,6 @@ namespace Server
             var member = Http.SessionMember(context, state);
             if (form["call_kind"] == "1")
             {
-                state.CompleteTransfer(member?.SnsId);
                 return Http.Json(new { status = 0 });
             }
             return Http.Json(new { status = 0, member_status = member != null ? 1 : 0 });

@@ -4,20 +4,12 @@ using System.Threading.Tasks;
 
 namespace Xamarin.Forms
 {
+    /// <summary>Nothing is drawn between an animation's start and end, so an easing is only a name.</summary>
     public class Easing
     {
-        public static readonly Easing Linear = new Easing(x => x);
-        public static readonly Easing CubicIn = new Easing(x => x * x * x);
-        public static readonly Easing CubicOut = new Easing(x => Math.Pow(x - 1, 3) + 1);
-
-        readonly Func<double, double> ease;
-
-        public Easing(Func<double, double> easingFunc)
-        {
-            ease = easingFunc;
-        }
-
-        public double Ease(double v) => ease(v);
+        public static readonly Easing Linear = new Easing();
+        public static readonly Easing CubicIn = new Easing();
+        public static readonly Easing CubicOut = new Easing();
     }
 
     public static class ViewExtensions

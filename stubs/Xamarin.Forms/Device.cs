@@ -6,8 +6,6 @@ namespace Xamarin.Forms
 {
     public enum TargetIdiom { Unsupported, Phone, Tablet, Desktop }
 
-    public enum TargetPlatform { Other, iOS, Android, WinPhone, Windows }
-
     /// <summary>What the platform does for Device.</summary>
     internal interface IPlatformServices
     {
@@ -24,8 +22,6 @@ namespace Xamarin.Forms
             => PlatformServices ?? throw new InvalidOperationException("You MUST call Xamarin.Forms.Init(); prior to using it.");
 
         public static TargetIdiom Idiom { get; internal set; }
-
-        public static TargetPlatform OS => TargetPlatform.Android;
 
         public static void BeginInvokeOnMainThread(Action action) => Services.BeginInvokeOnMainThread(action);
 
@@ -62,8 +58,6 @@ namespace Xamarin.Forms
     {
         static readonly List<Type> types = new List<Type>();
         static readonly Dictionary<Type, object> instances = new Dictionary<Type, object>();
-
-        public static void Register<T>() where T : class => Register(typeof(T));
 
         internal static void Register(Type implementor)
         {

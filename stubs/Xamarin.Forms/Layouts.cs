@@ -76,20 +76,12 @@ namespace Xamarin.Forms
         internal override IEnumerable<Element> LogicalChildren => Children;
     }
 
+    /// <summary>Nothing is laid out, so a constraint is not measured.</summary>
     public sealed class Constraint
     {
-        readonly Func<RelativeLayout, double> measure;
+        public static Constraint Constant(double size) => new Constraint();
 
-        Constraint(Func<RelativeLayout, double> measure)
-        {
-            this.measure = measure;
-        }
-
-        public static Constraint Constant(double size) => new Constraint(_ => size);
-
-        public static Constraint RelativeToParent(Func<RelativeLayout, double> measure) => new Constraint(measure);
-
-        internal double Compute(RelativeLayout parent) => measure(parent);
+        public static Constraint RelativeToParent(Func<RelativeLayout, double> measure) => new Constraint();
     }
 
     public class RelativeLayout : Layout<View>
@@ -115,7 +107,6 @@ namespace Xamarin.Forms
         public List<RowDefinition> RowDefinitions { get; } = new List<RowDefinition>();
         public List<ColumnDefinition> ColumnDefinitions { get; } = new List<ColumnDefinition>();
         public double ColumnSpacing { get; set; } = 6;
-        public double RowSpacing { get; set; } = 6;
 
         public new GridChildren Children => (GridChildren)base.Children;
 

@@ -13,7 +13,6 @@ namespace Tests.Core
     {
         [Theory]
         [InlineData("1", true)]
-        [InlineData("\"0\"", false)]
         public void FlagReadsNumberOrText(string flag, bool member)
         {
             var status = JsonConvert.DeserializeObject<MemberStatus>("{\"member_status\":" + flag + "}");

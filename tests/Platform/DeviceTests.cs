@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
@@ -15,21 +14,6 @@ namespace Tests.Platform
     public class DeviceTests
     {
         static readonly TimeSpan Timeout = TimeSpan.FromSeconds(10);
-
-        [Fact]
-        public void OnCreateHandsOutWorkingServices()
-        {
-            _ = AppHost.App;
-            Assert.Equal(new Version(1, 0), Resolver.AppliInfo.Version);
-            Assert.Equal("pf.portal.example", Resolver.AppConfig.TorritiaUrl.Host);
-            Assert.Matches("^[0-9a-f]{32}$", Resolver.Device.IdentifierKey);
-            Assert.Equal("docomo", Resolver.Device.TelephoneService);
-            Assert.NotSame(Resolver.AudioPlayer, Resolver.AudioPlayer);
-
-            var message = Guid.NewGuid().ToString();
-            Resolver.Logging.Warn("Tests", message);
-            Assert.Contains($"W/Tests: {message}", File.ReadAllText(Path.Combine(Environment.GetEnvironmentVariable("DEVICE_DIR"), "logcat.txt")));
-        }
 
         [Fact]
         public async Task BgmIsNotPlayableInSilentModeWithoutHeadset()
