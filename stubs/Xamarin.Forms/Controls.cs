@@ -2,6 +2,7 @@
 using System;
 using System.IO;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Threading.Tasks;
 
@@ -21,6 +22,7 @@ namespace Xamarin.Forms
 
     public abstract class ImageSource : Element
     {
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public static ImageSource FromResource(string resource, Assembly sourceAssembly = null)
         {
             var assembly = sourceAssembly ?? Assembly.GetCallingAssembly();
@@ -30,9 +32,6 @@ namespace Xamarin.Forms
                 Name = resource
             };
         }
-
-        public static ImageSource FromResource(string resource, Type resolvingType)
-            => FromResource(resource, resolvingType.GetTypeInfo().Assembly);
 
         public static ImageSource FromUri(Uri uri) => new UriImageSource { Uri = uri };
     }

@@ -32,7 +32,7 @@ namespace Xf.Resources
 
         public static ImageSource Image(string fileName)
         {
-            return ImageSource.FromResource(ImagePath(fileName), typeof(ResourceLoader));
+            return ImageSource.FromResource(ImagePath(fileName), null);
         }
 
         public static string ImagePath(string fileName)
