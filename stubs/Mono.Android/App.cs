@@ -11,10 +11,6 @@ namespace Android.App
 
     public class Application : ContextWrapper
     {
-        public Application()
-        {
-        }
-
         public Application(IntPtr javaReference, Runtime.JniHandleOwnership transfer) : base(javaReference, transfer)
         {
             Content.Context.CurrentApplication = this;

@@ -331,8 +331,6 @@ namespace Android.Content.Res
             return path;
         }
 
-        public Stream Open(string fileName) => File.OpenRead(PathOf(fileName));
-
         public AssetFileDescriptor OpenFd(string fileName)
         {
             var path = PathOf(fileName);

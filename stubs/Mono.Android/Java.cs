@@ -12,7 +12,6 @@ namespace Java.IO
 
         public string Path { get; }
         public string AbsolutePath => System.IO.Path.GetFullPath(Path);
-        public string Name => System.IO.Path.GetFileName(Path);
 
         public bool Exists() => System.IO.File.Exists(Path) || System.IO.Directory.Exists(Path);
 
@@ -84,10 +83,6 @@ namespace Android.Net
         public static Uri Parse(string uriString) => new Uri(uriString);
 
         public static Uri FromFile(Java.IO.File file) => new Uri("file://" + file.AbsolutePath);
-
-        public string Scheme => new System.Uri(text).Scheme;
-
-        public string Host => new System.Uri(text).Host;
 
         public string Path => new System.Uri(text).AbsolutePath;
 

@@ -88,10 +88,6 @@ namespace Android.OS
     {
         readonly Looper looper;
 
-        public Handler() : this(Looper.MyLooper() ?? Looper.MainLooper)
-        {
-        }
-
         public Handler(Looper looper)
         {
             this.looper = looper;

@@ -16,8 +16,6 @@ namespace Java.Lang
         {
         }
 
-        public IntPtr Handle => IntPtr.Zero;
-
         public void Dispose()
         {
             Dispose(true);

@@ -23,7 +23,6 @@ namespace PCLStorage
 
     public interface IFolder
     {
-        string Name { get; }
         string Path { get; }
         Task<IFile> CreateFileAsync(string desiredName, CreationCollisionOption option, CancellationToken cancellationToken = default(CancellationToken));
         Task<IList<IFile>> GetFilesAsync(CancellationToken cancellationToken = default(CancellationToken));
@@ -34,7 +33,6 @@ namespace PCLStorage
 
     public interface IFile
     {
-        string Name { get; }
         string Path { get; }
         Task<Stream> OpenAsync(FileAccess fileAccess, CancellationToken cancellationToken = default(CancellationToken));
         Task DeleteAsync(CancellationToken cancellationToken = default(CancellationToken));
@@ -66,7 +64,6 @@ namespace PCLStorage
             Path = path;
         }
 
-        public string Name => System.IO.Path.GetFileName(Path);
         public string Path { get; }
 
         string Target(string desiredName, CreationCollisionOption option, bool exists)
@@ -129,7 +126,6 @@ namespace PCLStorage
             Path = path;
         }
 
-        public string Name => System.IO.Path.GetFileName(Path);
         public string Path { get; }
 
         public Task<Stream> OpenAsync(FileAccess fileAccess, CancellationToken cancellationToken = default(CancellationToken))

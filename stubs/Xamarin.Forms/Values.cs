@@ -33,10 +33,6 @@ namespace Xamarin.Forms
         public double Right { get; }
         public double Bottom { get; }
 
-        public Thickness(double uniformSize) : this(uniformSize, uniformSize, uniformSize, uniformSize)
-        {
-        }
-
         public Thickness(double horizontalSize, double verticalSize) : this(horizontalSize, verticalSize, horizontalSize, verticalSize)
         {
         }
@@ -73,7 +69,6 @@ namespace Xamarin.Forms
             Expands = expands;
         }
 
-        public static readonly LayoutOptions Start = new LayoutOptions(LayoutAlignment.Start, false);
         public static readonly LayoutOptions Center = new LayoutOptions(LayoutAlignment.Center, false);
         public static readonly LayoutOptions End = new LayoutOptions(LayoutAlignment.End, false);
         public static readonly LayoutOptions Fill = new LayoutOptions(LayoutAlignment.Fill, false);
