@@ -149,6 +149,7 @@ namespace Tests
         {
             await AppHost.MemberAsync();
             var browser = AppHost.LineAsync(l => l == $"[browser] open {Host}/page/help");
+            AppHost.Navigate("link:app_control@url=page/help"); // not a URL: an error answer, no crash
             AppHost.Navigate($"link:app_control@url={Host}/page/help");
             await browser;
             Assert.Equal(AppHost.TopUrl, AppHost.WebView.Url);

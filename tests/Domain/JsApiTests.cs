@@ -37,6 +37,7 @@ namespace Tests.Domain
         [InlineData("appcall://Bgm/SetVolume/?params={}&callback=cb", JsApiStatusCode.ParamError)]
         [InlineData("http://h/top?nativeapp=%7B%22control%22%3A%22Bgm%22%2C%22action%22%3A%22SetVolume%22%2C%22params%22%3A%7B%7D%7D", JsApiStatusCode.ParamError)]
         [InlineData("appcall://Bgm/Fade?params={}", JsApiStatusCode.Error)]
+        [InlineData("appcall://Browser/Launch?params={\"linkUrl\":\"page/help\"}", JsApiStatusCode.ParamError)]
         public async Task ControllerRoutesToService(string url, JsApiStatusCode expected)
         {
             var response = await new JsApiController(new Uri(url)).ExecuteAsync();

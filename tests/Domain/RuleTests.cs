@@ -48,12 +48,13 @@ namespace Tests.Domain
             + "\"action\":{\"command\":\"COMMAND\",\"url\":\"http://h/mypage\",\"function\":\"\"}}]}";
 
         [Theory]
-        [InlineData("weblink", false)]
-        [InlineData("back", true)]
-        public void FooterComparerFindsChange(string command, bool changed)
+        [InlineData("weblink", 1, false)]
+        [InlineData("back", 1, true)]
+        [InlineData("weblink", 2, true)]
+        public void FooterComparerFindsChange(string command, int order, bool changed)
         {
             var current = JsonConvert.DeserializeObject<FooterButtonSettings>(Footer.Replace("COMMAND", "weblink"));
-            var next = JsonConvert.DeserializeObject<FooterButtonSettings>(Footer.Replace("COMMAND", command));
+            var next = JsonConvert.DeserializeObject<FooterButtonSettings>(Footer.Replace("COMMAND", command).Replace("\"sort_number\":1", $"\"sort_number\":{order}"));
 
             Assert.Equal(changed, current.ComparerTo(next.Infomation[0]));
         }

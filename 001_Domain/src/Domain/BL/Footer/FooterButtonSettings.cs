@@ -54,8 +54,9 @@ namespace Domain.BL.Footer
 				if (!item.FooterButtonAction.CallbackScript.Equals(comparison.FooterButtonAction.CallbackScript)){
 					return true;
 				}
-			} catch (System.Exception e) {
-				throw e;
+			} catch (System.InvalidOperationException) {
+				//同じ順番のボタンが一つでない場合は変更あり
+				return true;
 			}
 
 			return	false;

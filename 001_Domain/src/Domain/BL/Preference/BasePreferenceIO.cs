@@ -24,7 +24,7 @@ namespace Domain.BL.Preference
 				return;
 			}
 
-			files.AsParallel().ForAll(async file => await file.DeleteAsync());
+			await Task.WhenAll(files.Select(file => file.DeleteAsync()));
 		}
 
 		protected async Task<T> ResolveAsync<T>(string fileName)

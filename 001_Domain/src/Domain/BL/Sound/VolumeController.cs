@@ -20,9 +20,17 @@ namespace Domain.BL.Sound
             IsFadingOut = true;
             currentVolume = player.CurrentVolume;
 
-            while (IsFadingOut){
-                await System.Threading.Tasks.Task.Delay(25);
-                await System.Threading.Tasks.Task.Run(() => UpdateVolume(player, -ChangeVolumeRate), ct);
+            try
+            {
+                while (IsFadingOut){
+                    await System.Threading.Tasks.Task.Delay(25);
+                    await System.Threading.Tasks.Task.Run(() => UpdateVolume(player, -ChangeVolumeRate), ct);
+                }
+            }
+            catch (System.OperationCanceledException)
+            {
+                // キャンセルされたらフェードアウトを終える
+                IsFadingOut = false;
             }
 
         }

@@ -22,7 +22,7 @@ namespace Domain.BL.Transfer
             try
             {
                 // 失敗しても問題ないので、awaitしない
-                new TransferRepository().NotifyComplete().Start();
+                new TransferRepository().NotifyComplete();
             }
             catch
             {

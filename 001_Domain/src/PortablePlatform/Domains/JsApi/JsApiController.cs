@@ -58,7 +58,7 @@ namespace Domain.BL.JsApi
         {
             var jsonObject = JObject.Parse(json);
             var serviceKey = jsonObject["control"].ToString() + jsonObject["action"].ToString();
-            var param = jsonObject["params"].ToString();
+            var param = jsonObject["params"]?.ToString();
             var callback = string.Empty;
 
             return new Tuple<string, string, string>(serviceKey, param, callback);
@@ -94,7 +94,7 @@ namespace Domain.BL.JsApi
         /// <summary>
         /// serviceキーとクラスのマッピング
         /// </summary>
-        static readonly Dictionary<string, Type> serviceMap = new Dictionary<string, Type>(StringComparer.CurrentCultureIgnoreCase)
+        static readonly Dictionary<string, Type> serviceMap = new Dictionary<string, Type>(StringComparer.OrdinalIgnoreCase)
         {
             {"ProductItemLoadDetails", typeof(ProductLoadService)},
             {"FooterOrder", typeof(FooterService)},

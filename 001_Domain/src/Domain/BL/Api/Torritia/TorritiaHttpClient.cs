@@ -30,20 +30,20 @@ namespace Domain.BL.Api.Torritia
 		public async Task<Uri> RequestAsRedirectUriAsync(CancellationToken ct = default(CancellationToken))
 		{
 			IsRedirectResponse = true;
-			var response = await ExecuteRequestAsync(default(CancellationToken));
+			var response = await ExecuteRequestAsync(ct);
 
 			return response.Headers.Location;
 		}
 
 		async Task<string> RequestAsJsonStringByRedirectUrlParamAsync(CancellationToken ct = default(CancellationToken))
 		{
-			var uri = await RequestAsRedirectUriAsync();
+			var uri = await RequestAsRedirectUriAsync(ct);
 			return uri.ParseQueryToJson();
 		}
 
 		async Task<string> RequestAsJsonStringByRedirectUrlSendDataAsync(CancellationToken ct = default(CancellationToken))
 		{
-			var uri = await RequestAsRedirectUriAsync();
+			var uri = await RequestAsRedirectUriAsync(ct);
 			string result;
 			if (uri.ParseQuery().TryGetValue("send_data", out result))
 			{

@@ -13,9 +13,10 @@ namespace Domain.BL.LinkApi.Service
 		{
 			return await Task.Factory.StartNew(() =>
 			{
+				var uri = new Uri(url);
 				Xamarin.Forms.Device.BeginInvokeOnMainThread(() =>
 				{
-					Xamarin.Forms.Device.OpenUri(new Uri(url));
+					Xamarin.Forms.Device.OpenUri(uri);
 				});
 
 				return new LinkApiResponse

@@ -24,9 +24,11 @@ namespace Domain.BL.LinkApi.Service
 
         public void DownloadImage(string url)
         {
-            HttpClient httpClient = new HttpClient();
-            var task = httpClient.GetByteArrayAsync(url);
-            Resolver.ImageSave.SaveImageToStrage(task.Result);
+            using (HttpClient httpClient = new HttpClient())
+            {
+                var task = httpClient.GetByteArrayAsync(url);
+                Resolver.ImageSave.SaveImageToStrage(task.Result);
+            }
         }
 
     }

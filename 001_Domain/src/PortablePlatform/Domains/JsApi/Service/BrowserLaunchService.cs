@@ -13,14 +13,15 @@ namespace Domain.BL.JsApi.Service
             {
                 var urlJson = JObject.Parse(json).SelectToken("linkUrl");
 
-                if (urlJson.IsNullOrEmpty())
+                System.Uri uri;
+                if (urlJson.IsNullOrEmpty() || !System.Uri.TryCreate($"{urlJson}", System.UriKind.Absolute, out uri))
                 {
                     return JsApiResponse.CreateWithStatus(JsApiStatusCode.ParamError);
                 }
 
                 Xamarin.Forms.Device.BeginInvokeOnMainThread(() =>
                 {
-                    Xamarin.Forms.Device.OpenUri(new System.Uri($"{urlJson}"));
+                    Xamarin.Forms.Device.OpenUri(uri);
                 });
 
                 return JsApiResponse.CreateSuccess();

@@ -16,9 +16,11 @@ namespace Domain.BL.JsApi.Service
                 return JsApiResponse.CreateWithStatus(JsApiStatusCode.ParamError);
             }
 
-            var httpClient = new HttpClient();
-            var imageBytes = await httpClient.GetByteArrayAsync($"{imageUrlJson}");
-            Resolver.ImageSave.SaveImageToStrage(imageBytes);
+            using (var httpClient = new HttpClient())
+            {
+                var imageBytes = await httpClient.GetByteArrayAsync($"{imageUrlJson}");
+                Resolver.ImageSave.SaveImageToStrage(imageBytes);
+            }
 
             return JsApiResponse.CreateSuccess();
         }

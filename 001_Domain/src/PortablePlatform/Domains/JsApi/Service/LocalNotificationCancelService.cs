@@ -17,12 +17,12 @@ namespace Domain.BL.JsApi.Service
                     return JsApiResponse.CreateWithStatus(JsApiStatusCode.ParamError);
                 }
 
-                LocalNotification.Cancel(typeJson.Value<int>());
-
                 if (typeJson.Value<int>() <= 0)
                 {
                     return JsApiResponse.CreateWithStatus(JsApiStatusCode.ParamError);
                 }
+
+                LocalNotification.Cancel(typeJson.Value<int>());
                 return JsApiResponse.CreateSuccess();
             });
         }
