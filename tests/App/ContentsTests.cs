@@ -88,6 +88,9 @@ namespace Tests
             await callback;
             await AppHost.TapAsync("img/f4.png");
             await AppHost.WaitUntilAsync(() => AppHost.Shows("SupportMenu"));
+
+            await CallAsync("Footer/Order?params=" + footer.Replace("/img/f1.png", "/img/none.png")); // a missing image: the default one
+            Assert.True(AppHost.Shows("FooterButton footer_back.png"));
         }
 
         [Fact]

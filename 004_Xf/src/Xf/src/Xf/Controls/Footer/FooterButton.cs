@@ -75,7 +75,7 @@ namespace Xf.Controls.Footer
             var req = (HttpWebRequest)WebRequest.Create (uri);
 
             try {
-                var _task = new Task(() => { req.GetResponseAsync(); });
+                var _task = new Task(() => { req.GetResponseAsync().Result.Dispose(); });
                 _task.Start();
                 _task.Wait();
             } 
