@@ -197,12 +197,13 @@ namespace Xf.Page.Contents
         {
             try
             {
-                ButtonList.Clear();
-                footerSettings.ForEach(x => { ButtonList.Add(new FooterButton(x)); });
-                if (ButtonList.Count != MaxButtonNumber)
+                var buttons = new List<FooterButton>();
+                footerSettings.ForEach(x => { buttons.Add(new FooterButton(x)); });
+                if (buttons.Count != MaxButtonNumber)
                 {
                     return false;
                 }
+                ButtonList = buttons;
 
             }
             catch (Exception exception)
