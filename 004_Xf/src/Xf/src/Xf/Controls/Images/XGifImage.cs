@@ -49,7 +49,7 @@ namespace Xf.Controls.Images
 		private async Task<byte[]> GetByteFromImageSource(ImageSource imageSource, CancellationToken ct = default(CancellationToken))
 		{
 			try{
-				var stream = await ((imageSource as StreamImageSource).Stream(ct));
+				using var stream = await ((imageSource as StreamImageSource).Stream(ct));
 				byte[] buffer = new byte[1024 * 32];
 				using (var ms = new MemoryStream())
 				{
@@ -66,7 +66,7 @@ namespace Xf.Controls.Images
 				}
 			}
 			catch{
-				throw new NotImplementedException ();
+				throw;
 			}
 		}
 	}
