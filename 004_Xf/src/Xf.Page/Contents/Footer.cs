@@ -249,6 +249,11 @@ namespace Xf.Page.Contents
             //ローディング
             GridFooterMenuButton.Children.Add(LoadingIcon, 0, 0);
 
+            //ボタンレイアウトは一度だけ追加する
+            if (FooterLayout.Children.Contains(GridFooterMenuButton))
+            {
+                return;
+            }
             FooterLayout.Children.Add(GridFooterMenuButton, Constraint.Constant(0), Constraint.Constant(0),
             Constraint.RelativeToParent((parent) => { return parent.Width; }),
             Constraint.RelativeToParent((parent) => { return parent.Height; }));
