@@ -103,7 +103,7 @@ namespace Android.Webkit
         public virtual bool OnConsoleMessage(ConsoleMessage consoleMessage) => false;
     }
 
-    /// <summary>Loads pages over HTTP (through http_proxy) with the CookieManager's cookies and the settings' user agent,
+    /// <summary>Loads pages over HTTP and HTTPS (through http_proxy, https_proxy) with the CookieManager's cookies and the settings' user agent,
     /// and keeps the cookies it is sent. Each redirect goes to WebViewClient.ShouldOverrideUrlLoading first. The client
     /// hears of each page on the main looper. JavaScript is not run: a javascript: URL is printed.</summary>
     public class WebView : ViewGroup

@@ -48,7 +48,7 @@ namespace Server
 
         private static IResult MyPage(HttpContext context)
         {
-            var host = "http://" + context.Request.Host.Host;
+            var host = context.Request.Scheme + "://" + context.Request.Host.Host;
             return Http.Page("マイページ",
                 $"<ul>\n<li><a href=\"{host}/shop/top\">ショップ</a></li>\n"
                 + $"<li><a href=\"{host}/page/help\">遊び方</a></li>\n"

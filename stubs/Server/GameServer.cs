@@ -1,5 +1,6 @@
 // Stand-in for the game's servers: the Torritia platform and the game's contents server, told apart by host.
 using System;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text.Encodings.Web;
@@ -14,14 +15,18 @@ using Microsoft.Extensions.Logging;
 namespace Server
 {
     /// <summary>
-    /// Builds the server. The app reaches it through http_proxy, so requests keep the real host names.
+    /// Builds the server. The app reaches it through http_proxy and https_proxy, so requests keep the real host names.
     /// </summary>
     public static class GameServer
     {
         public const string DefaultUrl = "http://127.0.0.1:5080";
 
+        /// <summary>The https hosts' certificate is written here (PEM), for the app's SSL_CERT_FILE.</summary>
+        public const string DefaultCertFile = "server-cert.pem";
+
         /// <summary>
-        /// Builds the app from args (e.g. "--urls", "http://127.0.0.1:0", "--LatestVersion", "1.1") without starting it.
+        /// Builds the app from args (e.g. "--urls", "http://127.0.0.1:0", "--LatestVersion", "1.1", "--CertFile", "a.pem")
+        /// without starting it.
         /// </summary>
         public static WebApplication Build(string[] args)
         {
@@ -30,6 +35,9 @@ namespace Server
             {
                 builder.WebHost.UseUrls(DefaultUrl);
             }
+            var certificate = Tunnel.CreateCertificate(Hosts.ContentsProduction, Hosts.TorritiaProduction, Hosts.Images);
+            File.WriteAllText(builder.Configuration["CertFile"] ?? DefaultCertFile, certificate.ExportCertificatePem());
+            builder.WebHost.ConfigureKestrel(options => options.ConfigureEndpointDefaults(listen => listen.Use(Tunnel.Over(certificate))));
             builder.Logging.AddFilter("Microsoft.AspNetCore", LogLevel.Warning);
             builder.Services.AddSingleton(ServerSettings.From(builder.Configuration));
             builder.Services.AddSingleton<GameState>();
@@ -76,10 +84,10 @@ namespace Server
                 : ContentsTest;
         }
 
-        /// <summary>The page the app opens first after a login: http://contents/mypage/top.</summary>
+        /// <summary>The page the app opens first after a login: contents/mypage/top, by the request's scheme.</summary>
         public static string TopUrl(HttpRequest request)
         {
-            return $"http://{ContentsOf(request)}/mypage/top";
+            return $"{request.Scheme}://{ContentsOf(request)}/mypage/top";
         }
     }
 

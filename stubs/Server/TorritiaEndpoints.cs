@@ -160,7 +160,7 @@ namespace Server
         /// <summary>The form that sends a transfer ID and password to transferLogin.</summary>
         private static IResult TransferStart(HttpContext context)
         {
-            var target = $"http://{context.Request.Host.Host}/android_app/transferLogin";
+            var target = $"{context.Request.Scheme}://{context.Request.Host.Host}/android_app/transferLogin";
             return Http.Page("データ引き継ぎ",
                 $"<p>引き継ぎIDとパスワードを {target}?transfer_id=ID&password=パスワード に送ってください。</p>\n"
                 + "<form method=\"get\" action=\"/android_app/transferLogin\">\n"
@@ -223,7 +223,7 @@ namespace Server
                     result = state.RecordPurchase(new Purchase(member.SnsId, chargeId, productId, orderId)) ? 1 : 5;
                 }
             }
-            var callBack = $"http://{Hosts.ContentsOf(context.Request)}/shop/result"
+            var callBack = $"{context.Request.Scheme}://{Hosts.ContentsOf(context.Request)}/shop/result"
                 + $"?charge_id={Uri.EscapeDataString(chargeId ?? string.Empty)}&result={result}";
             return Http.Json(new { result, call_back = callBack });
         }

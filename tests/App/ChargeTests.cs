@@ -14,7 +14,7 @@ namespace Tests
         static async Task<string> BuyAsync(string productId)
         {
             await AppHost.MemberAsync();
-            AppHost.Navigate("http://2ldk.contents.example/shop/top");
+            AppHost.Navigate("https://2ldk.contents.example/shop/top");
             await AppHost.WaitUntilAsync(() => AppHost.WebView.Title == "ショップ");
             var link = AppHost.Screen().SelectMany(l => l.Split('\n')).Select(l => l.Trim()).Single(l => l.StartsWith("link http://torritia/chargeRequest") && l.EndsWith("product_id=" + productId));
             AppHost.Navigate(link.Substring("link ".Length));
@@ -22,7 +22,7 @@ namespace Tests
         }
 
         static Task ResultAsync(string chargeId, int result)
-            => AppHost.WaitUntilAsync(() => AppHost.WebView?.Url == $"http://2ldk.contents.example/shop/result?charge_id={chargeId}&result={result}");
+            => AppHost.WaitUntilAsync(() => AppHost.WebView?.Url == $"https://2ldk.contents.example/shop/result?charge_id={chargeId}&result={result}");
 
         static async Task<bool> HeldAsync(string productId) => (await Resolver.ProductGetService.Get(productId)).ExistsConsumable;
 

@@ -17,7 +17,7 @@ namespace Tests
     [Collection("App")]
     public class ContentsTests
     {
-        const string Host = "http://2ldk.contents.example";
+        const string Host = "https://2ldk.contents.example";
 
         /// <summary>Calls the JS API as the page would and returns the callback script injected.</summary>
         static async Task<string> CallAsync(string call)

@@ -93,7 +93,7 @@ namespace Tests
         {
             await AppHost.TapAsync("btn_data_transfer");
             await AppHost.WaitUntilAsync(() => AppHost.Page is TransferPage && AppHost.WebView?.Title == "データ引き継ぎ");
-            AppHost.Navigate($"http://pf.portal.example/android_app/transferLogin?transfer_id={snsId}&password={password}");
+            AppHost.Navigate($"https://pf.portal.example/android_app/transferLogin?transfer_id={snsId}&password={password}");
         }
 
         [Fact]

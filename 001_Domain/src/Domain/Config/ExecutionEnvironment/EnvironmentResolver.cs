@@ -42,9 +42,9 @@ namespace Domain.Config.ExecutionEnvironment
 		private void BuildForProduction()
 		{
 			AppId = "YOUR_PRODUCTION_APP_ID";
-			ContentsUrl = new Uri(string.Format("http://{0}.contents.example/", ContentsKey));
-			TorritiaUrl = new Uri(string.Format("http://{0}.example/", PfKey));
-			ResourceDownloadUrl = new Uri(string.Format("http://{0}.img.contents.example/", ContentsKey));
+			ContentsUrl = new Uri(string.Format("https://{0}.contents.example/", ContentsKey));
+			TorritiaUrl = new Uri(string.Format("https://{0}.example/", PfKey));
+			ResourceDownloadUrl = new Uri(string.Format("https://{0}.img.contents.example/", ContentsKey));
 		}
 
 		private void BuildForTest()
