@@ -32,6 +32,13 @@ namespace Java.Lang
         {
         }
     }
+
+    public class IllegalArgumentException : Exception
+    {
+        public IllegalArgumentException(string message) : base(message)
+        {
+        }
+    }
 }
 
 namespace Android.Runtime

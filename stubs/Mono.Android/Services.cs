@@ -14,6 +14,7 @@ namespace Android.App
     {
         internal string Title;
         internal string Text;
+        internal int SmallIcon;
 
         public class Builder : Java.Lang.Object
         {
@@ -35,17 +36,25 @@ namespace Android.App
                 return this;
             }
 
+            public Builder SetSmallIcon(int icon)
+            {
+                notification.SmallIcon = icon;
+                return this;
+            }
+
             public Notification Build() => notification;
         }
     }
 
-    /// <summary>The status bar: a posted notification is printed as "[notification] title: text".</summary>
+    /// <summary>The status bar: a posted notification is printed as "[notification] title: text". As Android, it refuses
+    /// one without a small icon.</summary>
     public class NotificationManager : Java.Lang.Object
     {
         readonly Dictionary<int, Notification> shown = new Dictionary<int, Notification>();
 
         public void Notify(int id, Notification notification)
         {
+            if (notification.SmallIcon == 0) throw new Java.Lang.IllegalArgumentException("Invalid notification (no valid small icon)");
             lock (shown) shown[id] = notification;
             Android.Device.Print("notification", $"{notification.Title}: {notification.Text}");
         }
@@ -187,6 +196,18 @@ namespace Android.Util
             var line = $"{DateTime.Now:MM-dd HH:mm:ss.fff} {priority}/{tag}: {msg}{System.Environment.NewLine}";
             lock (gate) File.AppendAllText(Path.Combine(Android.Device.Folder(string.Empty), "logcat.txt"), line);
             return line.Length;
+        }
+    }
+}
+
+namespace Android
+{
+    /// <summary>The platform's own resources (android.R).</summary>
+    public static class Resource
+    {
+        public static class Drawable
+        {
+            public const int SymDefAppIcon = 17301651;
         }
     }
 }

@@ -43,6 +43,7 @@ namespace Service.Droid.Notification
             var notification = new Android.App.Notification.Builder(context)
                 .SetContentTitle(title)
                 .SetContentText(body)
+                .SetSmallIcon(Android.Resource.Drawable.SymDefAppIcon)
                 .Build();
             Manager.Notify(id, notification);
         }
