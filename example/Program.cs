@@ -36,7 +36,7 @@ namespace Launcher
                 ready.Wait();
             }
 
-            Run(() =>
+            var started = Run(() =>
             {
                 var app = (Application)Activator.CreateInstance(applicationType, IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
                 instrumentation.CallApplicationOnCreate(app);
@@ -46,13 +46,13 @@ namespace Launcher
                 instrumentation.CallActivityOnStart(activity);
                 instrumentation.CallActivityOnResume(activity);
             });
+            if (!started) return 1;
 
             // The app's activity may finish itself (e.g. after opening the browser): then the launcher ends too.
             new Thread(() =>
             {
                 while (!activity.IsFinishing) Thread.Sleep(100);
-                Run(Stop);
-                System.Environment.Exit(0);
+                System.Environment.Exit(Run(Stop) ? 0 : 1);
             }) { IsBackground = true }.Start();
 
             string line;
@@ -61,21 +61,22 @@ namespace Launcher
                 if (!Run(() => Handle(line.Trim()))) return 1;
                 if (line.Trim() == "quit") break;
             }
-            Run(Stop);
-            return 0;
+            return Run(Stop) ? 0 : 1;
         }
 
         /// <summary>Runs the action on the main looper and waits for it; false when the app has crashed.</summary>
         static bool Run(Action action)
         {
+            var threw = false;
             using (var done = new ManualResetEventSlim())
             {
-                new Handler(Looper.MainLooper).Post(() => { try { action(); } finally { done.Set(); } });
+                new Handler(Looper.MainLooper).Post(() => { try { action(); } catch { threw = true; throw; } finally { done.Set(); } });
                 while (!done.Wait(100))
                 {
                     if (!Looper.MainLooper.Thread.IsAlive) return false;
                 }
-                return true;
+                // An action that threw ends the main looper, unless the app's handler takes the error.
+                return !(threw && Looper.MainLooper.Thread.Join(1000));
             }
         }
 

@@ -46,7 +46,7 @@ namespace Core.Extensions
 		public static bool StartsWith(this Uri uri, string value)
 		{
 			return uri.OriginalString.StartsWith(value, StringComparison.OrdinalIgnoreCase)
-				|| uri.AbsoluteUri.StartsWith(value, StringComparison.OrdinalIgnoreCase);
+				|| (uri.IsAbsoluteUri && uri.AbsoluteUri.StartsWith(value, StringComparison.OrdinalIgnoreCase));
 		}
 
 		public static bool StartsWith(this Uri uri, Uri value)

@@ -21,7 +21,7 @@ namespace Core.Json
 			var command = Convert.ToString(reader.Value);
 			return Enum.GetValues(typeof(FooterButtonActionType))
 				.Cast<FooterButtonActionType>()
-				.First(type => type.GetName() == command);
+				.FirstOrDefault(type => type.GetName() == command);
 		}
 
 		public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
