@@ -102,6 +102,19 @@ namespace Tests
             var lines = AppHost.Output.Lines.Skip(from).ToList();
             Assert.InRange(lines.IndexOf("[media] pause mypage.m4a"), 0, lines.IndexOf("[media] start opmv.mp4"));
             Assert.InRange(lines.IndexOf("[media] start opmv.mp4"), 0, lines.IndexOf("[media] start mypage.m4a"));
+
+            // the app sleeps while the movie plays (asleep before the placeholder's 0 ms are up) and resumes: the movie goes on
+            await AppHost.RunOnMainAsync(() => new PopupShow { LastShowTime = DateTime.Now }.SaveAsync()); // none on resume
+            Task sleep = null;
+            var playing = AppHost.LineAsync(l => l == "[media] start opmv.mp4" && (sleep = AppHost.SleepAsync()) != null);
+            await CallAsync("Movie/Play?params={\"movie_type\":1}");
+            await playing;
+            await sleep;
+            var movie = AppHost.LineAsync(l => l == "[media] start opmv.mp4");
+            resumed = AppHost.LineAsync(l => l == "[media] start mypage.m4a");
+            await AppHost.ResumeAsync();
+            await movie;
+            await resumed;
         }
 
         [Fact]

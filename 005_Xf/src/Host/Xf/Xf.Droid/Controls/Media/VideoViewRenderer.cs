@@ -80,7 +80,7 @@ namespace Xf.Droid.Controls.Media
 
         void MovieSleep(object s, EventArgs e)
         {
-            this.player?.Stop();
+            this.player?.Pause();
         }
 
         public void Start()
