@@ -271,11 +271,6 @@ namespace Android.Widget
         {
         }
 
-        public void StopPlayback()
-        {
-            // The app plays through its own MediaPlayer on this view's surface: the view holds no player to stop.
-        }
-
         public override string ToString() => "VideoView";
     }
 

@@ -53,7 +53,7 @@ namespace Xf.Droid.Controls.Media
                 {
                     mc.Visibility = ViewStates.Gone;
                 }
-                this.Control?.StopPlayback();
+                this.player?.Stop();
                 Domain.Resolver.Resume -= MovieResume;
                 Domain.Resolver.Sleep -= MovieSleep;
                 if (isPlayFromWebView)
