@@ -47,6 +47,10 @@ namespace Xf.Droid.Controls.Media
         protected override void OnElementChanged(ElementChangedEventArgs<VideoView> e)
         {
             base.OnElementChanged(e);
+            if (e.NewElement == null)
+            {
+                return;
+            }
             e.NewElement.StartAction = this.Start;
             e.NewElement.StopAction = () => {
                 if (this.mc != null)
