@@ -47,6 +47,11 @@ namespace Xf.Droid.Controls.Media
         protected override void OnElementChanged(ElementChangedEventArgs<VideoView> e)
         {
             base.OnElementChanged(e);
+            if (e.OldElement != null)
+            {
+                Domain.Resolver.Resume -= MovieResume;
+                Domain.Resolver.Sleep -= MovieSleep;
+            }
             if (e.NewElement == null)
             {
                 return;
