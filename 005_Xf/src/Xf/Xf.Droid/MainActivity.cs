@@ -32,7 +32,7 @@ namespace Xf.Droid
             FFImageLoading.Forms.Droid.CachedImageRenderer.Init();
             LoadApplication(new MainApp());
 
-            Domain.BL.Ad.AdMeasurement.OnLaunchBrowser += (s, e) =>
+            Domain.BL.Ad.AdMeasurement.OnLaunchBrowser = (s, e) =>
             {
                 this.Finish();
             };
