@@ -47,13 +47,22 @@ namespace Xf.Droid.Controls.Media
         protected override void OnElementChanged(ElementChangedEventArgs<VideoView> e)
         {
             base.OnElementChanged(e);
+            if (e.OldElement != null)
+            {
+                Domain.Resolver.Resume -= MovieResume;
+                Domain.Resolver.Sleep -= MovieSleep;
+            }
+            if (e.NewElement == null)
+            {
+                return;
+            }
             e.NewElement.StartAction = this.Start;
             e.NewElement.StopAction = () => {
                 if (this.mc != null)
                 {
                     mc.Visibility = ViewStates.Gone;
                 }
-                this.Control?.StopPlayback();
+                this.player?.Stop();
                 Domain.Resolver.Resume -= MovieResume;
                 Domain.Resolver.Sleep -= MovieSleep;
                 if (isPlayFromWebView)
@@ -80,7 +89,7 @@ namespace Xf.Droid.Controls.Media
 
         void MovieSleep(object s, EventArgs e)
         {
-            this.player?.Stop();
+            this.player?.Pause();
         }
 
         public void Start()
