@@ -50,7 +50,7 @@ namespace Server
                 input.AdvanceTo(result.Buffer.Start, result.Buffer.End);
                 result = await input.ReadAsync();
             }
-            if (!StartsWith(result.Buffer, Connect))
+            if (!new SequenceReader<byte>(result.Buffer).IsNext(Connect))
             {
                 input.AdvanceTo(result.Buffer.Start);
                 await next(connection);
@@ -76,16 +76,11 @@ namespace Server
             await next(connection);
         };
 
-        private static bool StartsWith(ReadOnlySequence<byte> buffer, byte[] prefix)
-        {
-            return buffer.Length >= prefix.Length && buffer.Slice(0, prefix.Length).ToArray().AsSpan().SequenceEqual(prefix);
-        }
-
         /// <summary>The position after the request head's blank line, or null while it has not all come.</summary>
         private static SequencePosition? EndOf(ReadOnlySequence<byte> buffer)
         {
-            var index = buffer.ToArray().AsSpan().IndexOf(EndOfHead);
-            return index < 0 ? null : buffer.GetPosition(index + EndOfHead.Length);
+            var reader = new SequenceReader<byte>(buffer);
+            return reader.TryReadTo(out ReadOnlySequence<byte> _, EndOfHead) ? reader.Position : null;
         }
 
         private sealed class DuplexPipe : IDuplexPipe
