@@ -251,7 +251,7 @@ namespace Android.Content
         internal void Start(Activity activity, int requestCode) => start(activity, requestCode);
     }
 
-    /// <summary>005_Xf's Properties/AndroidManifest.xml, copied beside the program.</summary>
+    /// <summary>Xf.Droid's Properties/AndroidManifest.xml, copied beside the program.</summary>
     internal static class Manifest
     {
         static readonly XNamespace android = "http://schemas.android.com/apk/res/android";
@@ -321,7 +321,7 @@ namespace Android.Content.Res
         public long Length { get; internal set; }
     }
 
-    /// <summary>005_Xf's Assets folder, copied beside the program.</summary>
+    /// <summary>Xf.Droid's Assets folder, copied beside the program.</summary>
     public class AssetManager : Java.Lang.Object
     {
         static string PathOf(string fileName)
