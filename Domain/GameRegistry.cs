@@ -32,13 +32,10 @@ namespace Domain
 
 		public async static Task LoadPreferenceAsync()
 		{
-			var pref = Instance.player; 
 			Instance.player = await PreferenceIO.Instance.ResolveOrNewIfNotExist<User> ();
 
-			var setting = Instance.setting;
 			Instance.setting = await PreferenceIO.Instance.ResolveAsync<GameSetting>();
 
-			var userOption = Instance.userOption;
 			Instance.userOption = await PreferenceIO.Instance.ResolveOrNewIfNotExist<UserOption>();
 		}
 
@@ -116,8 +113,6 @@ namespace Domain
 		{
 			if (Instance.notificationPreferences == null)
 			{
-				var notificationPreferences = Instance.notificationPreferences;
-
 				Instance.notificationPreferences = await PreferenceIO.Instance.ResolveAsync<NotificationPreferences>();
 
 				// 通知設定がない場合は作る
