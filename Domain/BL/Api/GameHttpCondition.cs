@@ -18,7 +18,7 @@ namespace Domain.BL.Api
                 if (Cookies == null) {
                     Cookies = new System.Net.CookieCollection();
                 }
-                AddCookie(new System.Net.Cookie("JSG_LOGIN_SESSION", GameRegistry.Setting.TorritiaLoginId));
+                AddCookie(new System.Net.Cookie(AppSettings.TorritiaLoginKey, GameRegistry.Setting.TorritiaLoginId));
             }
         }
 

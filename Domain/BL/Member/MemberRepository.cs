@@ -49,7 +49,7 @@ namespace Domain.BL.Member
             // プレイデータを作成
             var response = TorritiaApiSerializer.DeserializeAndEnsureStatus<CreateMemberResponse>(responseString);
             response.TopUrl = Uri.UnescapeDataString(response.TopUrl);
-            response.LoginId = client.GetCookies().OfType<System.Net.Cookie>().First(c => c.Name == "JSG_LOGIN_SESSION").Value;
+            response.LoginId = client.GetCookies().OfType<System.Net.Cookie>().First(c => c.Name == AppSettings.TorritiaLoginKey).Value;
             return response;
         }
 
@@ -75,7 +75,7 @@ namespace Domain.BL.Member
             }
             // プレイデータを作成
             response.TopUrl = Uri.UnescapeDataString(response.TopUrl);
-            response.LoginId = client.GetCookies().OfType<System.Net.Cookie>().First(c => c.Name == "JSG_LOGIN_SESSION").Value;
+            response.LoginId = client.GetCookies().OfType<System.Net.Cookie>().First(c => c.Name == AppSettings.TorritiaLoginKey).Value;
             return response;
         }
     }

@@ -15,7 +15,7 @@ namespace Domain.BL.Transfer
         public async Task ReflectAsync(string jsonResponse)
         {
             var response = TorritiaApiSerializer.DeserializeAndEnsureStatus<CreateMemberResponse>(jsonResponse);
-            response.LoginId = Resolver.WebViewCookieService.GetCookies(Resolver.AppConfig.TorritiaUrl).First(c => c.Name == "JSG_LOGIN_SESSION").Value;
+            response.LoginId = Resolver.WebViewCookieService.GetCookies(Resolver.AppConfig.TorritiaUrl).First(c => c.Name == AppSettings.TorritiaLoginKey).Value;
             // ゲーム固有のデータをダウンロードする
             // 基本的にログインと同じ
             await GameRegistry.SavePlayDataAsync(response);

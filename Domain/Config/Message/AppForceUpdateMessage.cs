@@ -22,7 +22,7 @@ namespace Domain.Config.Message
 		/// <value>The message.</value>
 		public string Message
 		{
-			get { return String.Format("{0}が新しくなりました。アップデートしてください。", "上司と秘密の2LDK★Love Happening"); }
+			get { return String.Format("{0}が新しくなりました。アップデートしてください。", AppSettings.AppFullTitle); }
 		}
 
 		/// <summary>

@@ -32,7 +32,7 @@ namespace Service.Droid.Notification.Remote
             }
             if (this.ShouldShowNotification())
             {
-                NotificationField.Notify(Application.Context, NotificationField.PushNotificationId, "上司と2LDK", $"{message}");
+                NotificationField.Notify(Application.Context, NotificationField.PushNotificationId, AppSettings.AppShortTitle, $"{message}");
                 return;
             }
             new Handler(Looper.MainLooper).Post(() => Resolver.NotificationField.OnAlertNotification($"{message}"));

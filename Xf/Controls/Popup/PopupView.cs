@@ -97,7 +97,7 @@ namespace Xf.Controls.Popup
         private XWebView BuildWebView()
         {
             var cookie = new DomainCookies( Resolver.AppConfig.TorritiaUrl );
-            cookie.Add( new System.Net.Cookie( "JSG_LOGIN_SESSION", GameRegistry.Setting.TorritiaLoginId ) );
+            cookie.Add( new System.Net.Cookie( AppSettings.TorritiaLoginKey, GameRegistry.Setting.TorritiaLoginId ) );
             var cookieList = new System.Collections.Generic.List<DomainCookies>();
             cookieList.Add( cookie );
 

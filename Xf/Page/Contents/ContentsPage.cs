@@ -96,7 +96,7 @@ namespace Xf.Page.Contents
         {
             
             var jokaigeCookie = new DomainCookies(Resolver.AppConfig.TorritiaUrl);
-            jokaigeCookie.Add(new System.Net.Cookie("JSG_LOGIN_SESSION", GameRegistry.Setting.TorritiaLoginId));
+            jokaigeCookie.Add(new System.Net.Cookie(AppSettings.TorritiaLoginKey, GameRegistry.Setting.TorritiaLoginId));
 
             var Cookies = new List<DomainCookies>();
             Cookies.Add(jokaigeCookie);

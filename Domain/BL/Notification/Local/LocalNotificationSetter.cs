@@ -14,12 +14,12 @@ namespace Domain.BL.Notification.Local
 			{
 				return;
 			}
-			Resolver.LocalNotification.Show("上司と2LDK", message, id, targetDate);
+			Resolver.LocalNotification.Show(AppSettings.AppShortTitle, message, id, targetDate);
 		}
 
 		public static void SetFromDelay(string message, int id, double delay)
 		{
-			Resolver.LocalNotification.Show("上司と2LDK", message, id, DateTime.Now.AddSeconds(delay));
+			Resolver.LocalNotification.Show(AppSettings.AppShortTitle, message, id, DateTime.Now.AddSeconds(delay));
 		}
 	}
 }
