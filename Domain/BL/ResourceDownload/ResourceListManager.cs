@@ -42,9 +42,9 @@ namespace Domain.BL.ResourceDownload
 		{
 			var dic = await ResourceListRepository.GetResourcePreferences();
 			var newDic = new Dictionary<string, ResourceList>();
-			foreach (var i in dic)
+			foreach (var entry in dic)
 			{
-				newDic[i.Key] = await SaveAndRemoveIfNeededAndGetSaveList(i.Value, i.Value.FolderName);
+				newDic[entry.Key] = await SaveAndRemoveIfNeededAndGetSaveList(entry.Value, entry.Value.FolderName);
 			}
 
 			ResourceListRepository.SetResourcePreferences(newDic);
@@ -57,9 +57,9 @@ namespace Domain.BL.ResourceDownload
 		{
 			await ResourceLisPreferenceIO.Instance.RemoveAllAsync();
 			var dic = await ResourceListRepository.GetResourcePreferences();
-			foreach (var i in dic)
+			foreach (var entry in dic)
 			{
-				await RemoveAll(i.Value.FolderName);
+				await RemoveAll(entry.Value.FolderName);
 			}
 		}
 
@@ -83,8 +83,7 @@ namespace Domain.BL.ResourceDownload
 		/// </summary>
 		private async Task<ResourceList> SaveAndRemoveIfNeededAndGetSaveList(ResourceList list, string folderName)
 		{
-			var actualFileDictionary = await GetActualFileDictionary(folderName);
-			var onlyActualFileDictionary = actualFileDictionary;
+			var onlyActualFileDictionary = await GetActualFileDictionary(folderName);
 			list.ReloadDictionary(GetReloadList(ref onlyActualFileDictionary, list));
 
 			await ResourceLisPreferenceIO.Instance.SaveAsync(list, list.SaveKeyName);
@@ -102,10 +101,10 @@ namespace Domain.BL.ResourceDownload
 		/// <param name="dictionary">削除したいファイルのリスト dicionaryのvalueに入っているリストを消していく</param>
 		private async Task RemoveList(Dictionary<string, IFile> dictionary)
 		{
-			foreach (var i in dictionary.Values)
+			foreach (var file in dictionary.Values)
 			{
-				await i.DeleteAsync();
-				Resolver.Logging.Debug("ResourceDownload", "RemoveList : " + i.Path);
+				await file.DeleteAsync();
+				Resolver.Logging.Debug("ResourceDownload", "RemoveList : " + file.Path);
 			}
 		}
 
@@ -133,16 +132,16 @@ namespace Domain.BL.ResourceDownload
 			var storedCollection = GetInPeriodCollection(list);
 
 			var newDictionary = new Dictionary<string, ResourceInfo>();
-			foreach (var i in storedCollection)
+			foreach (var entry in storedCollection)
 			{
-				if (!onlyActualFileDictionary.ContainsKey(i.Value.SavePath))
+				if (!onlyActualFileDictionary.ContainsKey(entry.Value.SavePath))
 				{
-					Resolver.Logging.Debug("ResourceDownload", "actualFile Not Exists : " + i.Key);
+					Resolver.Logging.Debug("ResourceDownload", "actualFile Not Exists : " + entry.Key);
 					continue;
 				}
-				onlyActualFileDictionary.Remove(i.Value.SavePath);
-				newDictionary.Add(i.Key, i.Value);
-				Resolver.Logging.Debug("ResourceDownload", "actualFile & manageList Exists : " + i.Value.SavePath);
+				onlyActualFileDictionary.Remove(entry.Value.SavePath);
+				newDictionary.Add(entry.Key, entry.Value);
+				Resolver.Logging.Debug("ResourceDownload", "actualFile & manageList Exists : " + entry.Value.SavePath);
 			}
 
 			return newDictionary;
