@@ -31,14 +31,14 @@ namespace Service.Droid.Ad
 
         public void TrackEvent(AdProductInfo info)
         {
-            if (info.Price <= 0 || info.CountryCode == string.Empty || info.TokenId == string.Empty)
+            if (info.Price <= 0 || info.CurrencyCode == string.Empty || info.TokenId == string.Empty)
             {
                 return;
             }
 
             var adjustEvent = this.CreateEvent<AdjustEventProvider>(info.TokenId);
 
-            adjustEvent.SetRevenue(info.Price, info.CountryCode);
+            adjustEvent.SetRevenue(info.Price, info.CurrencyCode);
             Adjust.TrackEvent(adjustEvent);
         }
 

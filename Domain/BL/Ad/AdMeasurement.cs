@@ -140,18 +140,18 @@ namespace Domain.BL.Ad
 
         private static AdProductInfo GetAdProductInfo(Product product)
         {
-            var index = Resolver.Adjust.GetAdProductInfoFromProductId(product.ProductId);
+            var info = Resolver.Adjust.GetAdProductInfoFromProductId(product.ProductId);
 
             var price = product.PriceAmountMicros/Math.Pow(1000, 2);
             var code = product.CurrencyCode;
 
             if (0 < price && !code.IsNullOrWhiteSpace())
             {
-                index.CountryCode = code;
-                index.Price = price;
+                info.CurrencyCode = code;
+                info.Price = price;
             }
-            index.TokenId = Resolver.AdjustTokenConfig.PurchaseToken;
-            return index;
+            info.TokenId = Resolver.AdjustTokenConfig.PurchaseToken;
+            return info;
         }
     }
 }

@@ -6,13 +6,13 @@ namespace Domain.BL.Ad
 
         public double Price { get; set; }
 
-        public string CountryCode { get; set; }
+        public string CurrencyCode { get; set; }
 
-        public AdProductInfo(string tokenId, double price, string countryCode = "JPY")
+        public AdProductInfo(string tokenId, double price, string currencyCode = "JPY")
         {
             this.TokenId = tokenId;
             this.Price = price;
-            this.CountryCode = countryCode;
+            this.CurrencyCode = currencyCode;
         }
     }
 }
