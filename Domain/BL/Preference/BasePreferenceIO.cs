@@ -56,8 +56,7 @@ namespace Domain.BL.Preference
 		{
 			if (RootFolder == null)
 			{
-				var storageFolder = await FileSystem.Current.LocalStorage.CreateFolderAsync(FolderName, CreationCollisionOption.OpenIfExists);
-				RootFolder = storageFolder;
+				RootFolder = await FileSystem.Current.LocalStorage.CreateFolderAsync(FolderName, CreationCollisionOption.OpenIfExists);
 			}
 			return RootFolder;
 		}

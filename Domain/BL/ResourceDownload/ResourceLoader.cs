@@ -24,9 +24,7 @@ namespace Domain.BL.ResourceDownload
 		public async Task<DownloadResultStatus> GetDownloadResultStatus()
 		{
 			var downloader = await ResourceDownloadRegistry.Resolve(Setting);
-			var status = await downloader.DownloadIfNeededWhenUse();
-
-			return status;
+			return await downloader.DownloadIfNeededWhenUse();
 		}
 	}
 }

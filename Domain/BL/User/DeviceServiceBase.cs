@@ -58,7 +58,7 @@ namespace Domain.BL.User
         {
             get
             {
-                return ((double)ScreenWidth / (double)Resolver.AppConfig.ContentsViewBaseWidthPixel * 100);
+                return ((double)ScreenWidth / Resolver.AppConfig.ContentsViewBaseWidthPixel * 100);
             }
         }
         /// <summary>
@@ -102,8 +102,7 @@ namespace Domain.BL.User
                 return CarrierSimList.FirstOrDefault(
                     (x) => 
                     {
-                        var operatorList = x.Value;
-                        return operatorList.Contains(SimOperator);
+                        return x.Value.Contains(SimOperator);
                     }).Key ?? SimOperator;
             }
         }
