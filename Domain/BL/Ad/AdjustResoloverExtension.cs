@@ -3,7 +3,7 @@ namespace Domain.BL.Ad
 {
     public static class AdjustResoloverExtension
     {
-        public static AdProductInfo GetAdProductInfoFromProductId(this IAdjustProvider resolover, string productId)
+        public static AdProductInfo GetAdProductInfoFromProductId(this IAdjustProvider provider, string productId)
         {
             AdProductInfo info;
             if (!Resolver.AdjustTokenConfig.ProductTokenDictionary.TryGetValue(productId, out info))

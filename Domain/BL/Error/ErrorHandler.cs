@@ -24,12 +24,12 @@ namespace Domain.BL.Error {
 			if (e == null) throw new ArgumentNullException("e");
 
 			var log = new StringBuilder();
-			var x = e;
+			var current = e;
 			do
 			{
-				log.AppendLine(x.ToString());
-				x = x.InnerException;
-			} while (x != null);
+				log.AppendLine(current.ToString());
+				current = current.InnerException;
+			} while (current != null);
 			return log.ToString();
 		}
 	}

@@ -12,15 +12,15 @@ namespace Domain.BL.Location
 	{
 		public async Task Register()
 		{
-			var setting = ContentsHttpConditionFactory.Create("nativeapp/register_location");
+			var condition = ContentsHttpConditionFactory.Create("nativeapp/register_location");
 
-			setting.SetContentsCookie();
+			condition.SetContentsCookie();
 			Resolver.Logging.Debug("Location", System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", new CultureInfo("en-US")));
-			setting.Parameters.Add("device_time", WebUtility.UrlEncode(System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", new CultureInfo("en-US"))));
-			setting.Parameters.Add("locale", Resolver.Device.Locale);
-			setting.Parameters.Add("country_code", Resolver.Device.CountryCode);
+			condition.Parameters.Add("device_time", WebUtility.UrlEncode(System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", new CultureInfo("en-US"))));
+			condition.Parameters.Add("locale", Resolver.Device.Locale);
+			condition.Parameters.Add("country_code", Resolver.Device.CountryCode);
 
-			var client = new HttpClientProvider(setting);
+			var client = new HttpClientProvider(condition);
 			await client.Get().RequestAsync();
 		}
 	}

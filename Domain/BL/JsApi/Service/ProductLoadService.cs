@@ -17,11 +17,11 @@ namespace Domain.BL.JsApi.Service
 
         public async Task<IJsApiResponse> ExecuteAsync(string json)
         {
-            List<string> jo =
+            List<string> productIds =
                 JsonConvert.DeserializeObject<List<string>>(
                                                             JObject.Parse(json).SelectToken(ItemListKey).ToString());
 
-            var products = await Resolver.ProductGetService.Get(jo);
+            var products = await Resolver.ProductGetService.Get(productIds);
 
             JsApiResponse response = JsApiResponse.CreateSuccess();
             response.Contents.Add(products);

@@ -19,10 +19,10 @@ namespace Domain.BL.JsApi.Service
             var fileListJArray = fileListJson.Value<JArray>();
             using (await ResourceInfoIO.LockAsync())
             {
-                foreach (var fileListJObject in fileListJArray.Select(x => x.Value<JObject>()))
+                foreach (var fileJObject in fileListJArray.Select(x => x.Value<JObject>()))
                 {
-                    var path = fileListJObject.SelectToken("path").ToString();
-                    var version = fileListJObject.SelectToken("version").Value<long>();
+                    var path = fileJObject.SelectToken("path").ToString();
+                    var version = fileJObject.SelectToken("version").Value<long>();
                     var item = await ResourceDownloadRegistry.Resolve(new DownloadSetting(path, version));
                     await item.DownloadIfNeededWhenOnlyDownload();
                 }
