@@ -87,8 +87,7 @@ namespace Domain.BL.JsApi
 
         public string BuildResponseScript()
         {
-            var script = new JsApiCallbackScriptBuilder(url, response, callbackFunctionName).Build();
-            return script;
+            return new JsApiCallbackScriptBuilder(url, response, callbackFunctionName).Build();
         }
 
         /// <summary>

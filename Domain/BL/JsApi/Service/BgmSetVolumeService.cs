@@ -13,23 +13,21 @@ namespace Domain.BL.JsApi.Service
     {
         public async Task<IJsApiResponse> ExecuteAsync(string json)
         {
-            var response = await Task.Factory.StartNew(() =>
+            return await Task.Factory.StartNew(() =>
                                                        {
-                                                           var jtoken = JObject.Parse(json).SelectToken("volume");
+                                                           var volumeJson = JObject.Parse(json).SelectToken("volume");
 
-                                                           if (jtoken.IsNullOrEmpty())
+                                                           if (volumeJson.IsNullOrEmpty())
                                                            {
                                                                return JsApiResponse.CreateWithStatus(JsApiStatusCode
                                                                                                          .ParamError);
                                                            }
                                                            
-                                                           var volume = jtoken.ToObject<float>();
+                                                           var volume = volumeJson.ToObject<float>();
                                                            BgmPlayer.Instance.ChangeCurrentPlayingTuneVolume(volume);
 
                                                            return JsApiResponse.CreateSuccess();
                                                        });
-
-            return response;
         }
     }
 }

@@ -15,7 +15,7 @@ namespace Domain.BL.JsApi.Service
     {
         public async Task<IJsApiResponse> ExecuteAsync(string json)
         {
-            var response =
+            return
                 await
                 Task.Factory.StartNew<IJsApiResponse>(
                                                       () =>
@@ -30,7 +30,6 @@ namespace Domain.BL.JsApi.Service
                                                           JsApiStatusCode
                                                           .Success
                                                       });
-            return response;
         }
     }
 }

@@ -6,14 +6,12 @@ namespace Domain.BL.JsApi.Service
     {
         public async Task<IJsApiResponse> ExecuteAsync(string json)
         {
-            var response = await Task.Factory.StartNew(() =>
+            return await Task.Factory.StartNew(() =>
             {
-                var response1 = JsApiResponse.CreateSuccess();
-                response1.Contents.Add(GameRegistry.UserOption);
-                return response1;
+                var response = JsApiResponse.CreateSuccess();
+                response.Contents.Add(GameRegistry.UserOption);
+                return response;
             });
-
-            return response;
         }
     }
 }

@@ -14,11 +14,10 @@ namespace Domain.BL.LinkApi.Service
 
                 DownloadImage(url);
 
-                var response = new LinkApiResponse
+                return new LinkApiResponse
                 {
                     Status = LinkApiStatusCode.Success,
                 };
-                return response;
             });
         }
 
