@@ -54,8 +54,8 @@ namespace Xf.Page
         /// 戻るボタン押下時処理.
         /// </summary>
         /// <param name="s">送信元オブジェクト.</param>
-        /// <param name="isSportClosei">サポートメニューが表示状態だったか.</param>
-        protected abstract void OnTapBack(Object s, Boolean isSportClosei);
+        /// <param name="supportWasVisible">サポートメニューが表示状態だったか.</param>
+        protected abstract void OnTapBack(Object s, Boolean supportWasVisible);
 
         protected override bool OnBackButtonPressed()
         {
@@ -110,15 +110,15 @@ namespace Xf.Page
         /// 再読み込みボタン押下時処理
         /// </summary>
         /// <param name="s">送信元オブジェクト</param>
-        /// <param name="i">サポートメニューが表示状態か否か</param>
-        private void OnTapReload(Object s, Boolean i) => WebView.Reload();
+        /// <param name="supportWasVisible">サポートメニューが表示状態か否か</param>
+        private void OnTapReload(Object s, Boolean supportWasVisible) => WebView.Reload();
 
         /// <summary>
         /// Footerボタンtap時の処理.
         /// </summary>
         /// <param name="s">送信元オブジェクト.</param>
-        /// <param name="i">サポートメニューが表示状態か否か</param>
-        private void OnTapUrlLink(Object s, Boolean i)
+        /// <param name="supportWasVisible">サポートメニューが表示状態か否か</param>
+        private void OnTapUrlLink(Object s, Boolean supportWasVisible)
             => WebView.LoadUrl(new Uri((s as FooterButton)
                 .ButtonInfomation.FooterButtonAction.Url));
 
@@ -126,8 +126,8 @@ namespace Xf.Page
         /// JavaScriptコールバック.
         /// </summary>
         /// <param name="s">送信元オブジェクト.</param>
-        /// <param name="i">サポートメニューが表示状態か否か</param>
-        private void OnTapCallbackJS(Object s, Boolean i)
+        /// <param name="supportWasVisible">サポートメニューが表示状態か否か</param>
+        private void OnTapCallbackJS(Object s, Boolean supportWasVisible)
             => WebView.InjectJs((s as FooterButton)
                 .ButtonInfomation.FooterButtonAction.CallbackScript);
 

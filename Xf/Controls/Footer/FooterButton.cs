@@ -60,7 +60,7 @@ namespace Xf.Controls.Footer
 			if (ButtonInfomation.FooterButtonImage.ImageFileName == string.Empty)
 				return;
 
-			SetSourceFromUrl(ButtonInfomation.GetDisplayImageFileName());
+			SetSourceFromFile(ButtonInfomation.GetDisplayImageFileName());
 			//ボタンのイベント登録
 			this.AddTapGesture(OnTap);
         }
@@ -75,9 +75,9 @@ namespace Xf.Controls.Footer
             var req = (HttpWebRequest)WebRequest.Create (uri);
 
             try {
-                var _task = new Task(() => { req.GetResponseAsync().Result.Dispose(); });
-                _task.Start();
-                _task.Wait();
+                var responseTask = new Task(() => { req.GetResponseAsync().Result.Dispose(); });
+                responseTask.Start();
+                responseTask.Wait();
             } 
             catch {
                 // Any exception will returns false.
@@ -106,7 +106,7 @@ namespace Xf.Controls.Footer
 			}
         }
 
-        private void SetSourceFromUrl(string file)
+        private void SetSourceFromFile(string file)
         {
             this.Source = ResourceLoader.Image(file);
         }

@@ -101,16 +101,16 @@ namespace Xf.Controls.Popup
             var cookieList = new System.Collections.Generic.List<DomainCookies>();
             cookieList.Add( cookie );
 
-            var webViewSetting = new XWebView {
+            var popupWebView = new XWebView {
                 HeightRequest = this.popupWebviewLayoutHeight,
                 WidthRequest = this.popupWebviewLayoutWidth,
                 DomainCookieList = cookieList,
                 UserAgent = GameRegistry.Player.GetUserAgent(),
                 IsViewPortEnabled = false
             };
-            webViewSetting.SetCookies();
+            popupWebView.SetCookies();
 
-            return webViewSetting;
+            return popupWebView;
         }
 
         /// <summary>

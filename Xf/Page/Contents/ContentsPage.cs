@@ -261,8 +261,7 @@ namespace Xf.Page.Contents
 
             using (var ts = new System.Threading.CancellationTokenSource())
             {
-                var tempList = await (new Domain.BL.Notice.NoticeRepository()).FindPopupListAsync(ts.Token);
-                GameRegistry.PopupList = tempList;
+                GameRegistry.PopupList = await (new Domain.BL.Notice.NoticeRepository()).FindPopupListAsync(ts.Token);
             }
 
             ShowPopupBanner();
@@ -310,9 +309,9 @@ namespace Xf.Page.Contents
         } //RebuildFooter
         #endregion
         #region Event Handling
-        protected override void OnTapBack(object s, bool isSportClose)
+        protected override void OnTapBack(object s, bool supportWasVisible)
         {
-            if (isSportClose) { return; }
+            if (supportWasVisible) { return; }
 
             WebView.TryGoBack();
         }

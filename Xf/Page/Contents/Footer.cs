@@ -88,10 +88,10 @@ namespace Xf.Page.Contents
             FooterLayout = new RelativeLayout();
             GridFooterMenuButton = new Grid()
             {
-                Padding = new Thickness(104d * Resolver.Device.ScreenWidth / 960d / 7d, 0),
+                Padding = new Thickness(104d * Resolver.Device.ScreenWidth / LayoutResolver.FooterImageWidth / 7d, 0),
                 HorizontalOptions = LayoutOptions.FillAndExpand,
                 VerticalOptions = LayoutOptions.End,
-                ColumnSpacing = 104d * Resolver.Device.ScreenWidth / 960d / 7d
+                ColumnSpacing = 104d * Resolver.Device.ScreenWidth / LayoutResolver.FooterImageWidth / 7d
             };
             GridFooterMenuButton.RowDefinitions.Add(new RowDefinition { Height = LayoutResolver.FooterHeight });
             GridFooterMenuButton.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(88, GridUnitType.Star) });
@@ -149,7 +149,7 @@ namespace Xf.Page.Contents
             AbsoluteLayout.SetLayoutBounds(footerBand, new Rectangle(0,1, AbsoluteLayout.AutoSize, AbsoluteLayout.AutoSize));
             tempImageLayout.Children.Add(footerBand);
             Children.Add(tempImageLayout, Constraint.Constant(0), Constraint.Constant(0), // position X, Y
-                Constraint.RelativeToParent((Parent) => { return Parent.Width; }),
+                Constraint.RelativeToParent((parent) => { return parent.Width; }),
                 Constraint.Constant(FooterHeight));
 
             //各ボタン

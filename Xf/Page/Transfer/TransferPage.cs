@@ -82,9 +82,9 @@ namespace Xf.Page.Transfer
             NavigatePage(new NonmemberTopPage());
         }
 
-        protected override void OnTapBack(object s, bool isSportClose)
+        protected override void OnTapBack(object s, bool supportWasVisible)
         {
-            if (isSportClose)
+            if (supportWasVisible)
                 return;
 
             if (WebView.TryGoBack())
