@@ -13,7 +13,7 @@ namespace Xf.Droid.Controls.Media
     public class VideoViewRenderer : ViewRenderer<VideoView, Android.Widget.VideoView>, ISurfaceHolderCallback
     {
         MediaPlayerProvider player;
-        Android.Widget.MediaController mc;
+        Android.Widget.MediaController mediaController;
         Android.Widget.VideoView videoView;
 
         public void SurfaceChanged(ISurfaceHolder holder, Android.Graphics.Format format, int width, int height)
@@ -28,9 +28,9 @@ namespace Xf.Droid.Controls.Media
             this.isSurfaceDestory = true;
             holder.RemoveCallback(this);
 
-            if (this.mc != null)
+            if (this.mediaController != null)
             {
-                this.mc.Hide();
+                this.mediaController.Hide();
             }
             if (this.player == null)
             {
@@ -58,9 +58,9 @@ namespace Xf.Droid.Controls.Media
             }
             e.NewElement.StartAction = this.Start;
             e.NewElement.StopAction = () => {
-                if (this.mc != null)
+                if (this.mediaController != null)
                 {
-                    mc.Visibility = ViewStates.Gone;
+                    mediaController.Visibility = ViewStates.Gone;
                 }
                 this.player?.Stop();
                 Domain.Resolver.Resume -= MovieResume;
@@ -121,45 +121,45 @@ namespace Xf.Droid.Controls.Media
             }
         }
 
-        void AttachMediaController(MediaPlayerProvider p)
+        void AttachMediaController(MediaPlayerProvider mediaPlayer)
         {
-            if (this.mc != null)
+            if (this.mediaController != null)
             {
-                this.mc.SetMediaPlayer(p);
-                this.mc.Show();
+                this.mediaController.SetMediaPlayer(mediaPlayer);
+                this.mediaController.Show();
                 return;
             }
-            this.mc = new Android.Widget.MediaController(Context);
-            this.mc.SetMediaPlayer(p);
-            this.mc.SetAnchorView(this);
-            this.mc.Enabled = true;
-            this.mc.Show();
+            this.mediaController = new Android.Widget.MediaController(Context);
+            this.mediaController.SetMediaPlayer(mediaPlayer);
+            this.mediaController.SetAnchorView(this);
+            this.mediaController.Enabled = true;
+            this.mediaController.Show();
             this.Touch += (s, e) => {
-                if (this.mc == null)
+                if (this.mediaController == null)
                 {
                     return;
                 }
-                if (this.mc.IsShowing)
+                if (this.mediaController.IsShowing)
                 {
-                    this.mc?.Hide();
+                    this.mediaController?.Hide();
                     return;
                 }
-                this.mc?.Show();
+                this.mediaController?.Show();
             };
         }
 
         private void Switch(object s, EventArgs e)
         {
-            if (this.mc == null)
+            if (this.mediaController == null)
             {
                 return;
             }
-            if (this.mc.IsShowing)
+            if (this.mediaController.IsShowing)
             {
-                this.mc?.Hide();
+                this.mediaController?.Hide();
                 return;
             }
-            this.mc?.Show();
+            this.mediaController?.Show();
         }
 
         public void SurfaceCreated(ISurfaceHolder holder)

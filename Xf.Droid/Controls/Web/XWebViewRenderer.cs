@@ -43,7 +43,7 @@ namespace Xf.Droid.Controls.Web
             webView.Settings.JavaScriptEnabled = true;
             webView.Settings.DomStorageEnabled = true;
             webView.Settings.SetAppCacheEnabled(true);
-            if ((int)Build.VERSION.SdkInt >= 19)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.Kitkat)
             {
                 webView.Settings.UseWideViewPort = true;
                 webView.Settings.LoadWithOverviewMode = true;
